@@ -1,0 +1,239 @@
+using UnityEngine;
+
+/// <summary>
+/// Values index AudioManager.sound, so this order must match the slots filled in Start. The
+/// trailing numbers are those indices.
+/// </summary>
+public enum SoundType {
+	None,                //0
+	IntroSwoosh,	     //1
+	Select1,             //2
+	Select2,             //3
+	Select3,             //4
+	Select4,             //5
+	Swoosh1,             //6
+	Swoosh2,             //7
+	Swoosh3,             //8
+	Unlock,              //9
+	VolumeTick,          //10
+	CrowdAmbient,        //11
+	Cheers,              //12
+	/// <summary>
+	/// Has no slot of its own. aud.Play turns it into Cheers.
+	/// </summary>
+	CheersFull,		     //13
+	Aww,		         //14	
+	IntroMusic,	         //15
+	Score,		         //16
+	ScoreVictory,	     //17
+	ScoreEnemy,	         //18
+	BallHitPlayer,	     //19
+	BallHitEnemy,	     //20
+	BallHitWall,	     //21
+	Detonation,	         //22
+	BioHitPlayer,	     //23
+	BioHitEnemy,         //24
+	BioHitWall,	         //25
+	ClownHitPlayer,	     //26
+	ClownHitEnemy,	     //27
+	ClownHitWall,	     //28
+	PowerHitPlayer,	     //29
+	PowerHitEnemy,	     //30
+	PowerHitWall,	     //31
+	NuclearHitPlayer,    //32
+	NuclearHitEnemy,     //33
+	NuclearHitWall,	     //34	
+	EMPHitPlayer,	     //35
+	EMPHitEnemy,	     //36
+	EMPHitWall,	         //37	
+	Disabled,	         //38
+	ScoreScroll,	     //39
+	Swoosh4,	         //40
+	Swoosh5,	         //41
+	BioInfection         //42
+}
+
+/// <summary>
+/// Values index AudioManager.music. Slot 0 (None) stays empty.
+/// </summary>
+public enum MusicType {
+	None,
+	Menu,
+	Beat
+}
+
+public class AudioManager : MonoBehaviour {
+	
+	public AudioSource menuMusicLoop;
+	public AudioSource menuMusicIntro;
+	
+	public AudioSource[] sound;
+	public AudioSource[] music;
+	
+	public float crowdVolume = 0.0f;
+	public bool crowdIsCheering = false;
+	
+	public float crowdBaseVolume = 1.0f;
+	public float crowdInitialLoudnessFactor = 2.0f;
+	public float crowdFluxFactorIdeal = 1.0f;
+	public float crowdFluxFactor = 1.0f;
+	public float crowdScoreFactorIdeal = 1.0f;
+	public float crowdScoreFactor = 1.0f;
+	public float crowdNextMatchFactorIdeal = 1.0f;
+	public float crowdNextMatchFactorFadeSpeed = 1.0f;
+	public float crowdNextMatchFactor = 1.0f;
+	public float crowdDialogFactorIdeal = 1.0f;
+	public float crowdDialogFactor = 1.0f;
+	
+	public const float crowdMixVolume = 0.4f;
+	
+	public bool BeatIsFading = false;
+	
+	public float IdealBioInfectionVolume = 0.0f;
+	public float CurBioInfectionVolume = 0.0f;
+	
+	
+	
+	SoundController fireworksSoundController;
+	LogicController logic;
+	
+	void Start () {
+
+		// The array is sized from the enum, so every SoundType has a slot. Slots 0 and 13 stay
+		// null. Each Find throws if its object is missing from the scene.
+		sound = new AudioSource[System.Enum.GetNames(typeof(SoundType)).Length];
+		sound[1] = GameObject.Find("SoundIntroSwoosh").GetComponent<AudioSource>();
+		sound[2] = GameObject.Find("SoundSelect1").GetComponent<AudioSource>();
+		sound[3] = GameObject.Find("SoundSelect2").GetComponent<AudioSource>();
+		sound[4] = GameObject.Find("SoundSelect3").GetComponent<AudioSource>();
+		sound[5] = GameObject.Find("SoundSelect4").GetComponent<AudioSource>();
+		sound[6] = GameObject.Find("SoundSwoosh1").GetComponent<AudioSource>();
+		sound[7] = GameObject.Find("SoundSwoosh2").GetComponent<AudioSource>();
+		sound[8] = GameObject.Find("SoundSwoosh3").GetComponent<AudioSource>();
+		sound[9] = GameObject.Find("SoundUnlock").GetComponent<AudioSource>();
+		sound[10] = GameObject.Find("SoundVolumeTick").GetComponent<AudioSource>();
+		sound[11] = GameObject.Find("SoundCrowdAmbient").GetComponent<AudioSource>();
+		sound[12] = GameObject.Find("SoundCheer1").GetComponent<AudioSource>();
+		sound[14] = GameObject.Find("SoundAww").GetComponent<AudioSource>();
+		sound[15] = GameObject.Find("SoundIntroRiser").GetComponent<AudioSource>();
+		sound[16] = GameObject.Find("SoundScore").GetComponent<AudioSource>();
+		sound[17] = GameObject.Find("SoundScoreVictory").GetComponent<AudioSource>();
+		sound[18] = GameObject.Find("SoundScoreEnemy").GetComponent<AudioSource>();
+		sound[19] = GameObject.Find("SoundBallHitPlayer").GetComponent<AudioSource>();
+		sound[20] = GameObject.Find("SoundBallHitEnemy").GetComponent<AudioSource>();
+		sound[21] = GameObject.Find("SoundBallHitWall").GetComponent<AudioSource>();
+		sound[22] = GameObject.Find("SoundDetonation").GetComponent<AudioSource>();
+		sound[23] = GameObject.Find("SoundBioHitPlayer").GetComponent<AudioSource>();
+		sound[24] = GameObject.Find("SoundBioHitEnemy").GetComponent<AudioSource>();
+		sound[25] = GameObject.Find("SoundBioHitWall").GetComponent<AudioSource>();
+		sound[26] = GameObject.Find("SoundClownHitPlayer").GetComponent<AudioSource>();
+		sound[27] = GameObject.Find("SoundClownHitEnemy").GetComponent<AudioSource>();
+		sound[28] = GameObject.Find("SoundClownHitWall").GetComponent<AudioSource>();
+		sound[29] = GameObject.Find("SoundPowerHitPlayer").GetComponent<AudioSource>();
+		sound[30] = GameObject.Find("SoundPowerHitEnemy").GetComponent<AudioSource>();
+		sound[31] = GameObject.Find("SoundPowerHitWall").GetComponent<AudioSource>();
+		sound[32] = GameObject.Find("SoundNuclearHitPlayer").GetComponent<AudioSource>();
+		sound[33] = GameObject.Find("SoundNuclearHitEnemy").GetComponent<AudioSource>();
+		sound[34] = GameObject.Find("SoundNuclearHitWall").GetComponent<AudioSource>();
+		sound[35] = GameObject.Find("SoundEMPHitPlayer").GetComponent<AudioSource>();
+		sound[36] = GameObject.Find("SoundEMPHitEnemy").GetComponent<AudioSource>();
+		sound[37] = GameObject.Find("SoundEMPHitWall").GetComponent<AudioSource>();
+		sound[38] = GameObject.Find("SoundDisabled").GetComponent<AudioSource>();
+		sound[39] = GameObject.Find("SoundScoreScroll").GetComponent<AudioSource>();
+		sound[40] = GameObject.Find("SoundSwoosh4").GetComponent<AudioSource>();
+		sound[41] = GameObject.Find("SoundSwoosh5").GetComponent<AudioSource>();
+		sound[42] = GameObject.Find("SoundBioInfection").GetComponent<AudioSource>();
+		
+		
+		// INITIALIZE MUSIC AUDIO
+		
+		music = new AudioSource[System.Enum.GetNames(typeof(MusicType)).Length];
+		music[1] = GameObject.Find("MusicMenu").GetComponent<AudioSource>();
+		music[2] = GameObject.Find("MusicBeat").GetComponent<AudioSource>();
+		
+		
+		// Must run after both arrays are filled, because aud reads manager.sound and
+		// manager.music.
+		aud.InitAudioObject();
+		
+		fireworksSoundController=GameObject.Find ("_SoundController").GetComponent<SoundController>();
+		logic=GameObject.Find ("GameLogic").GetComponent<LogicController>();
+	}
+	
+	void Update () {
+		
+		UpdateCrowd();
+		
+		// The beat track fades at 0.5 volume per second. From 1.0 it stops after about 1.9
+		// seconds, once it drops below 0.05.
+		if (BeatIsFading == true) {
+			AudioSource MusicTrack = music[2];
+			if (MusicTrack.isPlaying == true) {
+				MusicTrack.volume -= 0.5f * Time.deltaTime;
+				if (MusicTrack.volume < 0.05f) {
+					MusicTrack.Stop();
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// The crowd volume is the product of several factors, each moved toward its ideal value every
+	/// frame.
+	/// </summary>
+	private void UpdateCrowd () {
+			
+		// These lerps step once per frame, so how fast they ease depends on the frame rate.
+		crowdDialogFactor = Mathf.Lerp(crowdDialogFactor, crowdDialogFactorIdeal, 0.2f);
+		
+		crowdFluxFactor = Mathf.Lerp (crowdFluxFactor, crowdFluxFactorIdeal, 0.005f);
+		
+		// The next-match factor falls at the fade speed per second, but only while unpaused. When
+		// the ideal is at or above the current value, it jumps straight there.
+		if (crowdNextMatchFactor > crowdNextMatchFactorIdeal) {
+			if (!logic.paused) {
+				crowdNextMatchFactor -= crowdNextMatchFactorFadeSpeed * Time.deltaTime;
+			}
+		}
+		else {
+			crowdNextMatchFactor = crowdNextMatchFactorIdeal;
+		}
+		
+		// On about 1% of frames a new random flux target is picked between 0.4 and 1.6.
+		if (Random.Range(0.0f, 1.0f) > 0.99f) {
+			crowdFluxFactorIdeal = Random.Range(crowdMixVolume, 1.6f);
+		}
+		
+		if (crowdIsCheering) {
+			// The initial loudness boost eases from 2 toward 1 only while the crowd is cheering.
+			crowdInitialLoudnessFactor = Mathf.Lerp(crowdInitialLoudnessFactor, 1.0f, 0.0025f);
+		}
+		
+		// With every factor at 1 this gives 0.4. At the start of a match the loudness factor of 2
+		// doubles it to 0.8.
+		float idealCrowdVol = crowdMixVolume * crowdDialogFactor * crowdFluxFactor * crowdBaseVolume * crowdInitialLoudnessFactor * crowdNextMatchFactor;
+		
+		if (crowdIsCheering) {
+			float targetVolume = idealCrowdVol;
+			crowdVolume = tools.Lerp(crowdVolume, targetVolume, 0.1f);
+		}
+		else {
+			crowdVolume = tools.Lerp(crowdVolume, 0.0f, 0.1f);
+		}
+		
+		AudioSource crowdAmbient = sound[(int)SoundType.CrowdAmbient];
+		crowdAmbient.volume = crowdVolume;
+		
+		// Mute / Unmute Crowd ambience
+		if (crowdVolume < 0.005f && crowdAmbient.isPlaying) {
+			crowdAmbient.Stop();
+		}
+		else if (crowdVolume > 0.005f && !crowdAmbient.isPlaying) {
+			crowdAmbient.Play();
+		}
+		
+		// Fireworks use the next-match factor, so they fade together with the crowd.
+		fireworksSoundController._masterVol = crowdNextMatchFactor;
+
+	}
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Price per upgrade level, indexed from 0. Paddle upgrades have 20 levels and power-ups 10, so an
+/// index at or past the length throws.
+/// </summary>
+public class CostTable {
+	//Paddle Upgrades
+	public static int[] PaddleSpin = new int[20]
+	{400,800,1500,2800,4000,7000,13000,25000,40000,80000,150000,280000,400000,700000,1300000,2500000,4000000,8000000,15000000,30000000};
+	
+	public static int[] ReactionTime = new int[20]
+	{200,400,750,1400,2000,3500,6500,12500,20000,40000,75000,140000,200000,350000,650000,1250000,2000000,4000000,7500000,15000000};
+	
+	/// <summary>
+	/// ReactionTime and PaddleSize share the same prices; PaddleShields and PaddleLives also match
+	/// each other.
+	/// </summary>
+	public static int[] PaddleSize = new int[20] //this is perfectly average between both types - average positive with type improvements
+	{200,400,750,1400,2000,3500,6500,12500,20000,40000,75000,140000,200000,350000,650000,1250000,2000000,4000000,7500000,15000000};
+	
+	public static int[] PaddleShields = new int[20]
+	{600,1200,2250,4200,6000,10500,19500,37500,60000,120000,225000,420000,600000,1050000,1950000,3750000,6000000,12000000,24000000,40000000};
+	
+	public static int[] PaddleLives = new int[20]
+	{600,1200,2250,4200,6000,10500,19500,37500,60000,120000,225000,420000,600000,1050000,1950000,3750000,6000000,12000000,24000000,40000000};
+	
+	public static int[] CreditRate = new int[20]
+	{600,1200,2000,3500,4500,7000,12000,20000,30000,60000,120000,210000,300000,500000,1000000,2000000,3750000,6000000,12000000,20000000};
+	
+	//Power-Up Upgrades
+	public static int[] Clown = new int[10]
+	{750,1500,5000,17500,60000,200000,500000,2000000,5000000,8000000};
+	
+	public static int[] Bio = new int[10]
+	{3750,5000,20000,75000,300000,1000000,2500000,5000000,7500000,10000000};
+	
+	public static int[] Power = new int[10]
+	{25000,50000,150000,350000,500000,1250000,2500000,5000000,12500000,20000000};
+	
+	public static int[] EMP = new int[10]
+	{250000,750000,1500000,3000000,6000000,12500000,20000000,27500000,35000000,50000000};
+	
+	public static int[] Nuclear = new int[10]
+	{750000,1500000,3000000,6000000,12500000,25000000,37500000,50000000,100000000,150000000};
+	
+
+
+
+}

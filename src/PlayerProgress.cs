@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This type has no fields or methods.
+/// </summary>
+public class PlayerProgress {
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// This type holds no state.
+/// </summary>
+public class MenuText {
+
+	void bal () {
+	}
+}

@@ -1,13 +1,6 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
 
-public enum AdResult {
-	Failed,
-	Skipped,
-	Finished,
-	Canceled
-}
-
 /// <summary>
 /// Shows rewarded video ads from the "rewardedVideoZone" placement and stores the outcome of the
 /// last one in lastResult.

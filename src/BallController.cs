@@ -436,7 +436,7 @@ public class BallController : MonoBehaviour {
 	}
 	
 	private void UpdateClownBall(){ //determines if the clown ball should move if applicable
-		if (type == BallType.Clown && gameLogic.GetMoveType() != BallMoveType.none){
+		if (type == BallType.Clown && gameLogic.GetMoveType() != BallMoveType.still){
 			ClownBallData clownData = gameLogic.enemyClownBall;
 			//Determine which clown data we'll be using
 			if (gameLogic.turn == Team.player){ //Use the player's clown data

@@ -43,10 +43,10 @@ public class CAIDifficulty {
 	}
 
 	public float EnemyCurveFrequency() {
-		// The middle lerp applies only to the league directly above 0 up to Amateur; higher
+		// The middle lerp applies only to the league directly above 0 up to Major; higher
 		// leagues are pinned to 1.
 		if (tournament == 0) { return 0f; }
-		if (tournament > LeagueType.Amateur) { return 1f; }
+		if (tournament > LeagueType.Major) { return 1f; }
 		return Mathf.Lerp(0.1f, 2f, lerpRating);
 	}
 
@@ -59,16 +59,16 @@ public class CAIDifficulty {
 			return tournament > 0;
 		}
 		if (ballType == BallType.EMP) {
-			return tournament > LeagueType.Novice;
+			return tournament > LeagueType.Minor;
 		}
 		if (ballType == BallType.Bio) {
-			return tournament > LeagueType.Amateur;
+			return tournament > LeagueType.Major;
 		}
 		if (ballType == BallType.Power) {
-			return tournament > LeagueType.Professional;
+			return tournament > LeagueType.Global;
 		}
 		if (ballType == BallType.Nuclear) {
-			return tournament > LeagueType.Professional && match > 5;
+			return tournament > LeagueType.Global && match > 5;
 		}
 		// Ball types not listed are always allowed.
 		return true;

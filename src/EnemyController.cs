@@ -950,7 +950,7 @@ public class EnemyController : MonoBehaviour {
         // Fires once, on the frame the two-second countdown crosses zero. Reset rearms it, and
         // PlayerData makes each league's match-9 flash show only once.
         if (arcFlashCountdown < 0 && lastCountdown >= 0) {
-            if (gameLogic.difficulty.tournament == LeagueType.MinorLeague &&
+            if (gameLogic.difficulty.tournament == LeagueType.Minor &&
                 gameLogic.difficulty.match == 9 &&
                 !PlayerData.HasArclordShown(ArcType.MinorLeague)) {
                 FlashArclord();

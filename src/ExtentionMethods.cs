@@ -16,4 +16,9 @@ public static class ExtentionMethods {
 				// Clamps value to [low, high]; if low is greater than high the result is low.
 				return Mathf.Max(low, Mathf.Min(high, value));
 		}
+
+    // Returns a copy of col with its alpha set; same as swatch.alphaSet(col, alpha).
+    public static Color alphaSet(this Color col, float alpha) {
+        return swatch.alphaSet(col, alpha);
+    }
 }

@@ -190,7 +190,7 @@ public class LogicController : MonoBehaviour {
         if (ball.gameState == PlayState.InPlay || turn == Team.enemy) {
           // The game is only auto-paused on focus loss when no dialog or end-game screen is open
           // and it is not already paused.
-          if (ui.activeType != InterfaceType.NewBall && ball.gameState != PlayState.NotInitialized && ui.activeType != InterfaceType.ContiuePlaying && ui.activeType != InterfaceType.GameCredits && paused == false) {
+          if (ui.activeType != InterfaceType.NewBall && ball.gameState != PlayState.VsFlash && ui.activeType != InterfaceType.ContiuePlaying && ui.activeType != InterfaceType.GameCredits && paused == false) {
             PauseGame(true);
           }
         }
@@ -253,7 +253,7 @@ public class LogicController : MonoBehaviour {
     // Update player paddle indicators
     ui.SetPaddleDamageIndicators(playerPaddle.AdjustedEMPFactor(), playerPaddle.AdjustedBioFactor());
     // Elapse the flash waiting period for game start
-    if (ball.gameState == PlayState.NotInitialized) {
+    if (ball.gameState == PlayState.VsFlash) {
       vsFlashTimer += Time.deltaTime;
       // The VS flash ends on its own after 6 seconds if no input skips it.
       if (vsFlashTimer > 6f) VsFlashToPreGame();
@@ -319,7 +319,7 @@ public class LogicController : MonoBehaviour {
             ball.Launch();
             ballCreditsStillRefundable = 0;
           }
-        } else if (ball.gameState == PlayState.NotInitialized) {
+        } else if (ball.gameState == PlayState.VsFlash) {
           VsFlashToPreGame();
         } else if (ball.gameState == PlayState.PreGame) {
           // A click on the pause button does not also start play.
@@ -462,7 +462,7 @@ public class LogicController : MonoBehaviour {
               elementLaunchButtonLeft.ColorMod = swatch.alphaSet(elementLaunchButtonLeft.ColorMod, 1f);
               elementLaunchButtonRight.ColorMod = swatch.alphaSet(elementLaunchButtonRight.ColorMod, 1f);
             }
-          } else if (ball.gameState == PlayState.NotInitialized) {
+          } else if (ball.gameState == PlayState.VsFlash) {
             VsFlashToPreGame();
           } else if (ball.gameState == PlayState.PreGame) {
             if (!ui.butPauseGame.InsideRect(touchDownPos)) {
@@ -939,7 +939,7 @@ public class LogicController : MonoBehaviour {
       } else if (ui.activeType == InterfaceType.ContiuePlaying) {
         aud.Play(SoundType.Select1);
         ChangeOverlay(OverlayState.CreditsEarned);
-      } else if (ball.gameState == PlayState.NotInitialized) {
+      } else if (ball.gameState == PlayState.VsFlash) {
         VsFlashToPreGame();
       } else if (ball.gameState == PlayState.PreLaunch && turn == Team.player && ballSelectionMenuUsed && overlay == OverlayState.HUD) {
         aud.Play(SoundType.Select1);

@@ -592,7 +592,7 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		if (this.gameLogic.gameState != GameState.Menu)
+		if (this.gameLogic.gameState != GameState.NotDisplayed)
 		{
 			return;
 		}
@@ -1716,7 +1716,7 @@ public class MenuController : MonoBehaviour
 	{
 		if (this.IsBallUnlockAvailable(this.selectedBall))
 		{
-			PlayerData.SpendCredits((double)PriceCalc.BallUnlock(this.selectedBall));
+			PlayerData.SpendCredits(PriceCalc.BallUnlock(this.selectedBall));
 			PlayerData.UnlockBall(this.selectedBall);
 			aud.Play(SoundType.Unlock);
 			this.UpdateBallUpgradeButtons();
@@ -1758,7 +1758,7 @@ public class MenuController : MonoBehaviour
 				this.DowngradeLeft();
 				this.DowngradeRight();
 			}
-			PlayerData.RefundCredits((double)PriceCalc.BallUnlock(this.selectedBall));
+			PlayerData.RefundCredits(PriceCalc.BallUnlock(this.selectedBall));
 			PlayerData.RelockBall(this.selectedBall);
 			aud.Play(SoundType.Unlock);
 			this.UpdateBallUpgradeButtons();
@@ -1776,7 +1776,7 @@ public class MenuController : MonoBehaviour
 		{
 			// Uses the upgrade type's price, while the "Next" label shows the price for the
 			// selected ball.
-			PlayerData.SpendCredits((double)PriceCalc.BallUpgrade(type));
+			PlayerData.SpendCredits(PriceCalc.BallUpgrade(type));
 			PlayerData.Upgrade(type);
 		}
 		this.SetUpgradeButtonGrayStates();
@@ -1787,7 +1787,7 @@ public class MenuController : MonoBehaviour
 	{
 		if (this.IsBallDowngradeAvailable(type))
 		{
-			PlayerData.RefundCredits((double)PriceCalc.BallDowngrade(type));
+			PlayerData.RefundCredits(PriceCalc.BallDowngrade(type));
 			PlayerData.Downgrade(type);
 		}
 		this.SetUpgradeButtonGrayStates();
@@ -2265,7 +2265,7 @@ public class MenuController : MonoBehaviour
 	{
 		if (this.IsPaddleUpgradeAvailable(this.selectedUpgrade))
 		{
-			PlayerData.SpendCredits((double)PriceCalc.Upgrade(this.selectedUpgrade));
+			PlayerData.SpendCredits(PriceCalc.Upgrade(this.selectedUpgrade));
 			PlayerData.Upgrade(this.selectedUpgrade);
 		}
 		this.SetUpgradeButtonGrayStates();
@@ -2275,7 +2275,7 @@ public class MenuController : MonoBehaviour
 	{
 		if (this.IsPaddleDowngradeAvailable(this.selectedUpgrade))
 		{
-			PlayerData.RefundCredits((double)PriceCalc.Downgrade(this.selectedUpgrade));
+			PlayerData.RefundCredits(PriceCalc.Downgrade(this.selectedUpgrade));
 			PlayerData.Downgrade(this.selectedUpgrade);
 		}
 		this.SetUpgradeButtonGrayStates();
@@ -2618,7 +2618,7 @@ public class MenuController : MonoBehaviour
 	{
 		if (this.IsLeagueUnlockAvailable(this.leagueToUnlock))
 		{
-			PlayerData.SpendCredits((double)PriceCalc.LeagueUnlock(this.leagueToUnlock));
+			PlayerData.SpendCredits(PriceCalc.LeagueUnlock(this.leagueToUnlock));
 			PlayerData.UnlockLeague(this.leagueToUnlock);
 			this.ChangeMenuMode(MenuMode.League);
 		}

@@ -64,7 +64,7 @@ public class PlayerData  {
 		int creditLoss=0;
 		// Only RoundVictory pays out. The other score types give 0, whatever the modifiers.
 		switch(type){
-		case ScoreType.Normal: creditLoss = 0; break;
+		case ScoreType.NormalHit: creditLoss = 0; break;
 		case ScoreType.CenterHit: creditLoss = 0; break;
 		case ScoreType.SmallCurve: creditLoss =0; break;
 		case ScoreType.MediumCurve: creditLoss =0; break;

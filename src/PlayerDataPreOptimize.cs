@@ -62,7 +62,7 @@ public class PlayerDataPreOptimize
 	public static int ReportCreditGain(ScoreType type, CAIDifficulty difficulty)
 	{
 		int gain = 0;
-		if (type == ScoreType.PaddleHit)
+		if (type == ScoreType.NormalHit)
 		{
 			gain = 21;
 		}

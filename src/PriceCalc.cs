@@ -245,7 +245,7 @@ public class PriceCalc
 		int totalUpgrades = 0;
 		int unlockCost = BallUnlock(type);
 		
-		if (type == BallType.Minor)
+		if (type == BallType.Standard)
 		{
 			return 0;
 		}

@@ -74,7 +74,7 @@ public class Spinner : MonoBehaviour{
 			ySpeed = 70.0f;
 		}
 		
-		if(type == SpinType.Game){
+		if(type == SpinType.SlowFlat){
 			xSpeed = 0.0f;
 			ySpeed = -30.0f;
 			zSpeed = 0.0f;

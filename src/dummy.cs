@@ -139,6 +139,9 @@ public enum MenuMode {
 	UnlockLeague	= 9,
 }
 
+/// <summary>
+/// Values index AudioManager.music. Slot 0 (None) stays empty.
+/// </summary>
 public enum MusicType {
 	None	= 0,
 	Menu	= 1,
@@ -244,6 +247,9 @@ public enum ScoreType {
 	RoundVictory = 5,
 };
 
+/// <summary>
+/// Values index AudioManager.sound, so these numbers must match the slots filled in Start.
+/// </summary>
 public enum SoundType 
 {
 	None				= 0,
@@ -259,6 +265,9 @@ public enum SoundType
 	VolumeTick			= 10,
 	CrowdAmbient		= 11,
 	Cheers				= 12,
+	/// <summary>
+	/// Has no slot of its own. aud.Play turns it into Cheers.
+	/// </summary>
 	CheersFull			= 13,
 	Aww					= 14,
 	IntroRiser			= 15,

@@ -329,9 +329,6 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		// Runs before anything reads player data, so every later query in this method sees
-		// whatever this call leaves behind.
-		Prefs.ResetAll();
 		// Until the initial message has been shown, the menu does not run at all. The Logo scene
 		// is loaded and the audio, field and menu roots are switched off so nothing here plays or
 		// ticks meanwhile.

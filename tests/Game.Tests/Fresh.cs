@@ -37,6 +37,26 @@ static class Fresh
         return file;
     }
 
+    /// <summary>A new run of the start program on the given prefs file text and script lines; returns what it printed.</summary>
+    public static List<string> Play(string prefs, params string[] script)
+    {
+        Run(prefs);
+        List<string> output = new List<string>();
+        Engine.Output = output.Add;
+        Host host = new Host();
+        host.Start();
+        foreach (string line in script) if (!Engine.QuitRequested) host.Do(line);
+        Engine.End();
+        return output;
+    }
+
+    /// <summary>Prints what "show OBJECT Component.member" prints.</summary>
+    public static string Show(string obj, string path)
+    {
+        string line = Host.Show(obj, path);
+        return line.Substring(line.IndexOf(" = ") + 3);
+    }
+
     static object Copy(object v)
     {
         if (v == null || v is string || v is Delegate || v.GetType().IsValueType) return v;

@@ -163,6 +163,7 @@ public static class Scenes
         foreach (string name in new[] { "PlayButton", "PlayButtonReflect", "ToUpgradeMenuButton", "ToUpgradeMenuButtonReflect" })
             Add<SineScaler>(name, menu, s => { s.maxSize = 1.1f; s.minSize = 1f; s.speed = 3f; });
         foreach (string name in MenuLabels) Add<UILabel>(name, menu, l => l.TextFont = Font());
+        foreach (string name in new[] { "VolumeBarMin", "VolumeBarMax", "SensitivityBarMin", "SensitivityBarMax", "LeagueUnlockMenuBackTouchArea" }) Obj(name, menu).GetComponent<Collider>();
         Add<MenuController>(menu);
     }
 

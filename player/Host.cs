@@ -98,12 +98,16 @@ public class Host
         GameObject go = Engine.Named(objectName);
         if (go == null) return "show: no object " + objectName;
         string[] p = path.Split('.');
-        object v = Part(go, TypeNamed(p[0]));
-        for (int i = 1; i < p.Length && v != null; i++)
+        // A static engine class (Time, AudioListener) gives its static members.
+        Type first = TypeNamed(p[0]);
+        bool statics = !typeof(Component).IsAssignableFrom(first);
+        object v = statics ? null : Part(go, first);
+        for (int i = 1; i < p.Length && (v != null || statics); i++)
         {
             MemberInfo m = null;
-            for (Type t = v.GetType(); m == null && t != null; t = t.BaseType)
-                m = (MemberInfo)t.GetField(p[i], Any | BindingFlags.DeclaredOnly) ?? t.GetProperty(p[i], Any | BindingFlags.DeclaredOnly);
+            for (Type t = statics ? first : v.GetType(); m == null && t != null; t = t.BaseType)
+                m = (MemberInfo)t.GetField(p[i], Any | BindingFlags.Static | BindingFlags.DeclaredOnly) ?? t.GetProperty(p[i], Any | BindingFlags.Static | BindingFlags.DeclaredOnly);
+            statics = false;
             if (m == null) return "show: no member " + p[i];
             v = m is FieldInfo ? ((FieldInfo)m).GetValue(v) : ((PropertyInfo)m).GetValue(v);
         }

@@ -410,11 +410,18 @@ public class LaserShow{
 	
 	public LaserShow(Material laserMaterial){
 		mat = laserMaterial;
+		mesh = new Mesh();
 	}
 	
 	public void Update(){
 		
 		if ((!paused) && (active)){
+			// Each frame places new lasers, so the buffers start empty.
+			vPos.Clear();
+			vCol.Clear();
+			vUV.Clear();
+			ind.Clear();
+			vertexCount = 0;
 			int laserCount = UnityEngine.Random.Range(1,5);
 			for(int i = 0; i < laserCount; i++){
 				
@@ -451,10 +458,34 @@ public class LaserShow{
 					}
 					
 				}
-				// Debug.DrawLine only shows in the editor Scene view; nothing here fills the mesh
-				// lists.
+				// Debug.DrawLine only shows in the editor Scene view; the mesh gets a thin quad
+				// across the room at zOff, widened at right angles to the laser.
 				Debug.DrawLine(new Vector3(x1,y1,zOff),new Vector3(x2,y2,zOff));
+				Vector3 side = new Vector3(y1-y2, x2-x1, 0);
+				side.Normalize();
+				side = side * 0.1f;
+				vPos.Add(new Vector3(x1,y1,zOff) - side);
+				vPos.Add(new Vector3(x2,y2,zOff) - side);
+				vPos.Add(new Vector3(x1,y1,zOff) + side);
+				vPos.Add(new Vector3(x2,y2,zOff) + side);
+				for(int v = 0; v < 4; v++){
+					vCol.Add(Color.white);
+					vUV.Add(new Vector2(v % 2, v / 2));
+				}
+				// Two triangles, 2-1-0 and 3-1-2, as the wall lines are wound.
+				ind.Add(vertexCount + 2);
+				ind.Add(vertexCount + 1);
+				ind.Add(vertexCount);
+				ind.Add(vertexCount + 3);
+				ind.Add(vertexCount + 1);
+				ind.Add(vertexCount + 2);
+				vertexCount += 4;
 			}
+			mesh.Clear();
+			mesh.vertices = vPos.ToArray();
+			mesh.colors = vCol.ToArray();
+			mesh.uv = vUV.ToArray();
+			mesh.triangles = ind.ToArray();
 		}
 		// DrawMesh must be issued every frame to stay visible, so it runs even while paused.
 		if (active){
@@ -547,6 +578,8 @@ public class RoomAnimController : MonoBehaviour {
 					crossLight[i].Update(sm);
 				}
 			}
+			
+			flatShock.Update(sm, ballState);
 				
 			if (longLightsOn){
 				for(int i = 0 ; i < longLight.Length ; i++) {
@@ -558,6 +591,11 @@ public class RoomAnimController : MonoBehaviour {
 			
 			warpParticles.GetComponent<ParticleSystem>().playbackSpeed = sm ? con.slowMotionSpeed : 1;
 			
+		}
+		// The laser show keeps drawing while paused, with its lasers held still.
+		if (logic.gameState == GameState.Running){
+			laserShow.paused = logic.paused;
+			laserShow.Update();
 		}
 	}
 	

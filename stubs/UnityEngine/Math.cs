@@ -196,6 +196,7 @@ namespace UnityEngine
         public static int seed { set { rng = new System.Random(value); } }
         public static float value { get { return (float)rng.NextDouble(); } }
         public static float Range(float min, float max) { return min + (max - min) * (float)rng.NextDouble(); }
-        public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min; }
+        // min is inclusive and max exclusive either way round: Range(4, -4) gives -3..4.
+        public static int Range(int min, int max) { return max > min ? rng.Next(min, max) : min - rng.Next(0, min - max); }
     }
 }

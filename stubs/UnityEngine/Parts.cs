@@ -78,6 +78,7 @@ namespace UnityEngine
         public Color[] colors = new Color[0];
         public int[] triangles = new int[0];
         public void RecalculateBounds() { }
+        public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
 
         // Unity's plane primitive: 10 x 10 units in the XZ plane, 11 x 11 vertices.
         internal static Mesh Plane()

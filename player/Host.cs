@@ -105,8 +105,9 @@ public class Host
         for (int i = 1; i < p.Length && (v != null || statics); i++)
         {
             MemberInfo m = null;
+            BindingFlags f = (statics ? BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic : Any) | BindingFlags.DeclaredOnly;
             for (Type t = statics ? first : v.GetType(); m == null && t != null; t = t.BaseType)
-                m = (MemberInfo)t.GetField(p[i], Any | BindingFlags.Static | BindingFlags.DeclaredOnly) ?? t.GetProperty(p[i], Any | BindingFlags.Static | BindingFlags.DeclaredOnly);
+                m = (MemberInfo)t.GetField(p[i], f) ?? t.GetProperty(p[i], f);
             statics = false;
             if (m == null) return "show: no member " + p[i];
             v = m is FieldInfo ? ((FieldInfo)m).GetValue(v) : ((PropertyInfo)m).GetValue(v);

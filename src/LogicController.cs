@@ -737,6 +737,7 @@ public class LogicController : MonoBehaviour {
         SaveLoad.ClearSave();
         announceChampion.Activate();
         isChampion = true;
+        StartChampionFirework();
       } else {
         announceVictory.Activate();
         aud.ReportCrowdEndMatchFadeout();

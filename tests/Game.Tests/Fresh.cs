@@ -30,6 +30,7 @@ static class Fresh
                 }
         }
         foreach (KeyValuePair<FieldInfo, object> s in start) s.Key.SetValue(null, Copy(s.Value));
+        UnityEngine.Random.seed = 1;
         string file = Path.GetTempFileName();
         File.WriteAllText(file, prefs);
         PlayerPrefs.path = file;
@@ -57,11 +58,25 @@ static class Fresh
         return line.Substring(line.IndexOf(" = ") + 3);
     }
 
-    static object Copy(object v)
+    // A deep copy, so no run changes what the next one starts from.
+    static object Copy(object v, Dictionary<object, object> seen = null)
     {
-        if (v == null || v is string || v is Delegate || v.GetType().IsValueType) return v;
-        if (v is Array) return ((Array)v).Clone();
-        try { return Activator.CreateInstance(v.GetType(), v); }
-        catch (MissingMethodException) { return typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null); }
+        if (v == null || v is string || v is Delegate || v is MemberInfo || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
+        seen = seen ?? new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+        object copy;
+        if (seen.TryGetValue(v, out copy)) return copy;
+        Array array = v as Array;
+        if (array != null)
+        {
+            Array b = (Array)array.Clone();
+            seen[v] = b;
+            for (int i = 0; i < array.Length && array.Rank == 1; i++) b.SetValue(Copy(array.GetValue(i), seen), i);
+            return b;
+        }
+        seen[v] = copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+        for (Type t = v.GetType(); t != null; t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                f.SetValue(copy, Copy(f.GetValue(v), seen));
+        return copy;
     }
 }

@@ -138,16 +138,15 @@ public class MatchTests
         host.Do("tap 640 427");
         Play(host, 300, () => Ball.momentum.z < 0);
         Assert.True(Ball.momentum.z < 0, "the opponent did not return the serve");
-        List<BallType> served = new List<BallType>();
-        bool waiting = false;
-        Play(host, 20000, () =>
-        {
-            if (waiting && Ball.gameState == PlayState.InPlay) served.Add(Ball.type);
-            waiting = Ball.gameState == PlayState.PreLaunch && Logic.turn == Team.enemy;
-            return served.Count == 3;
-        });
-        Assert.Equal(3, served.Count);
-        Assert.Contains(served, t => t != BallType.Standard);
+        // The player misses: the opponent serves after a delay, with a special ball its profile picks.
+        host.Do("move 10 10");
+        for (int i = 0; i < 3000 && !(Ball.gameState == PlayState.PreLaunch && Logic.turn == Team.enemy); i++) host.Do("wait 1");
+        host.Do("wait 10");
+        Assert.Equal(PlayState.PreLaunch, Ball.gameState);
+        for (int i = 0; i < 3000 && Ball.gameState != PlayState.InPlay; i++)
+            host.Do(Fresh.Show("GameLogic", "LogicController.overlay") == "NewBall" ? "tap 896 576" : "wait 1");
+        Assert.Equal(Team.enemy, Logic.turn);
+        Assert.NotEqual(BallType.Standard, Ball.type);
 
         // A match saved at the end of the ninth Galactic match goes on to the tenth.
         Fresh.Play("val44\tint\t1\nSaveFlag_SaveComplete\tint\t1\nSaveFlag_Tournament\tint\t4\nSaveFlag_Round\tint\t8\nSaveFlag_PlayerLives\tint\t3\nSaveFlag_EnemyLives\tint\t0\nSaveFlag_Roster_9\tstring\tArclord\n", "wait 6s");

@@ -1443,11 +1443,9 @@ public class LogicController : MonoBehaviour {
         ui.SetAdButtonEnabled(true);
       } else if (adController.lastResult == AdResult.Failed || adController.lastResult == AdResult.Skipped) {
         Debug.Log(adController.lastResult);
-        // lastResult is cleared before it is tested on the next line, so that test sees None
-        // rather than Failed.
+        if (adController.lastResult == AdResult.Failed) ui.SetAdButtonEnabled(false);
         adController.lastResult = AdResult.None;
         adPaused = false;
-        if (adController.lastResult == AdResult.Failed) ui.SetAdButtonEnabled(false);
       }
     }
   }

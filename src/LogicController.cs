@@ -186,6 +186,11 @@ public class LogicController : MonoBehaviour {
   void OnApplicationFocus(bool focusStatus)
   {
     if (!focusStatus) {
+      // Leaving the app while the rating prompt is open sends the player back to the menu, since
+      // the prompt can open a store page.
+      if (gameState == GameState.Running && ui.activeType == InterfaceType.Fivestar) {
+        GoToMenu();
+      }
       if (gameState != GameState.NotDisplayed) {
         if (ball.gameState == PlayState.InPlay || turn == Team.enemy) {
           // The game is only auto-paused on focus loss when no dialog or end-game screen is open
@@ -194,11 +199,6 @@ public class LogicController : MonoBehaviour {
             PauseGame(true);
           }
         }
-      }
-      // Leaving the app while the rating prompt is open sends the player back to the menu, since
-      // the prompt can open a store page.
-      if (gameState == GameState.Running && ui.activeType == InterfaceType.Fivestar) {
-        GoToMenu();
       }
     }
   }
@@ -636,6 +636,7 @@ public class LogicController : MonoBehaviour {
     playerHasUsedPowerball = false;
     enemyPaddle.Reset();
     playerPaddle.Reset();
+    ball.SetBallType(BallType.Standard);
     //-- OVERWRITE BASELINE STUFFS WITH SAVEGAME --
     SaveLoad.RestoreSubset(LoadSubset.CurGame);   // need to know about lives, for starters, to set up the UI stuff later
     startingLives = playerLives + enemyLives;
@@ -646,7 +647,6 @@ public class LogicController : MonoBehaviour {
     flashBlackout.PermFlash();
     preGameTimer = UnityEngine.Random.Range(0f, 260f);
     ui.ResetCreditProperties();
-    ball.SetBallType(BallType.Standard);
     aud.SetCrowdCheering(true);
     aud.SetCrowdBaseVol(volume.pregameWalla);
     aud.ReportCrowdNewMatch();
@@ -761,7 +761,7 @@ public class LogicController : MonoBehaviour {
     lifeDisplay.SetData(playerLives, enemyLives, difficulty.match+1, NameGen.Roster[difficulty.match]);
     // Saving happens after the turn and lives have been updated, so a reload resumes at the next
     // round rather than replaying this one.
-    SaveLoad.SaveGame(this, ball, false);
+    if (!isChampion) SaveLoad.SaveGame(this, ball, false);
   }
   // Occurs after a player loses a ball
   public void ReportEnemyVictory()

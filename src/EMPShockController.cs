@@ -47,13 +47,11 @@ public class EMPShockController : MonoBehaviour {
 		}
 	}
 	private void SetObjects () {
-		// The int overload of Random.Range leaves out its upper bound, so the last material is
-		// never chosen. At least three materials are needed or the loop below never ends.
-		int type = Random.Range(0, ShockMaterials.Length-1);
+		int type = Random.Range(0, ShockMaterials.Length);
 		
 		int type2 = type;
 		while (type2 == type) {
-			type2 = Random.Range(0, ShockMaterials.Length-1);
+			type2 = Random.Range(0, ShockMaterials.Length);
 		}
 		
 	

@@ -626,7 +626,7 @@ public class EnemyController : MonoBehaviour {
             idealAccuracyMod = Random.Range(0, SkillCalc.enemy.CalcAccuracyFactor());
         }
         
-        if (ball.type == BallType.EMP && gameLogic.turn == Team.enemy) {
+        if (ball.type == BallType.EMP && gameLogic.turn == Team.player) {
             EMPDamage(gameLogic.playerEMPBall.damagePerHit);
         }
 
@@ -636,7 +636,7 @@ public class EnemyController : MonoBehaviour {
             powerAccuracyMod *= 0.4f;
             // A stun is only rolled when the player's power ball hits while the enemy must return
             // it, scaled by the enemy paddle resistance. Each stun step halves accuracy again.
-            if (gameLogic.turn == Team.enemy && Random.Range(0.0f, 1.0f) < gameLogic.playerPowerBall.chanceOfStun * SkillCalc.paddleResistanceMod(Team.enemy)) {
+            if (gameLogic.turn == Team.player && Random.Range(0.0f, 1.0f) < gameLogic.playerPowerBall.chanceOfStun * SkillCalc.paddleResistanceMod(Team.enemy)) {
                 stunTimer = gameLogic.playerPowerBall.stunTime;
                 powerAccuracyMod *= 0.5f;
                 if (gameLogic.playerPowerBall.doubleStunAccuracyMod) {
@@ -870,13 +870,13 @@ public class EnemyController : MonoBehaviour {
     }
 
     public void EMPScoreDamageIfAppropriate() {
-        if (gameLogic.turn == Team.enemy && ball.type == BallType.EMP) {
+        if (gameLogic.turn == Team.player && ball.type == BallType.EMP) {
             EMPDamage(gameLogic.playerEMPBall.damagePerScore);
         }
     }
 
     public void ReportClownBallCurveOrColorChange() {
-        if (gameLogic.turn == Team.enemy && gameLogic.playerClownBall.colorChangeRandom) {
+        if (gameLogic.turn == Team.player && gameLogic.playerClownBall.colorChangeRandom) {
             clownAccuracyMod = 0.5f;
             clownReducedAccuracyTimer = 1f;
         }

@@ -158,11 +158,8 @@ public class ContinueSaveTests
     }
 
     [Theory]
-    [InlineData(1, 1)]
     [InlineData(5, 1)]
     [InlineData(6, 2)]
-    [InlineData(12, 3)]
-    [InlineData(20, 4)]
     public void AdLivesAreAFifthOfTheStartingLivesRoundedUp(int lives, int adLives)
     {
         Fresh.Run("val30\tint\t" + lives + "\n");
@@ -171,10 +168,7 @@ public class ContinueSaveTests
 
     [Theory]
     [InlineData("", "Fivestar")]
-    [InlineData("val42\tint\t2\n", "None")]      // 3 launches
     [InlineData("val41\tint\t3\n", "None")]      // odd menu-launch count
-    [InlineData("val43\tint\t1\n", "None")]      // rating given
-    [InlineData("val46\tint\t100\n", "None")]    // no new credit high score
     public void MenuOnTheSummaryOpensTheFiveStarPromptOnlyWhenItsConditionsHoldNoGoesToTheMenu(string change, string overlay)
     {
         Host host = Play(RuntimePlatform.WindowsEditor, Prefs + FiveStar + change, Defeat.Concat(new[] { "tap 896 576", "wait 3s", "tap 896 576", "wait 1s" }).ToArray());

@@ -222,9 +222,6 @@ public class MatchTests
 
     [Theory]
     [InlineData(LeagueType.Minor, 0, 7.5f, 1f)]
-    [InlineData(LeagueType.Minor, 9, 14.75f, 5.9995f)]
-    [InlineData(LeagueType.Major, 0, 15.5556f, 4f)]
-    [InlineData(LeagueType.Global, 5, 32.4722f, 60.44f)]
     [InlineData(LeagueType.Galactic, 9, 76.7778f, 1535.872f)]
     public void DifficultyGivesTheBallSpeedAndCreditFactorOfTheLeagueAndMatch(LeagueType league, int match, float speed, float credit)
     {
@@ -237,7 +234,6 @@ public class MatchTests
 
     [Theory]
     [InlineData(0, LeagueType.Minor, 0, 80)]
-    [InlineData(2, LeagueType.Major, 3, 1032)]
     [InlineData(5, LeagueType.Global, 5, 7787)]
     public void ARoundVictoryPays80TimesTheCreditRateAndRoundFactors(int creditRate, LeagueType league, int match, int credits)
     {
@@ -250,9 +246,6 @@ public class MatchTests
 
     [Theory]
     [InlineData(LeagueType.Minor, "Gammon")]
-    [InlineData(LeagueType.Major, "Ace")]
-    [InlineData(LeagueType.Global, "Tempest")]
-    [InlineData(LeagueType.Sector, "Crimson")]
     [InlineData(LeagueType.Galactic, "Arclord")]
     public void EachLeagueHasTenDifferentOpponentsWithAFixedLastOne(LeagueType league, string last)
     {

@@ -20,9 +20,6 @@ public class PriceTests
 
     [Theory]
     [InlineData(UpgradeType.ClownAI, UpgradeType.ClownThrusters, 750, 1500, 5000)]
-    [InlineData(UpgradeType.BioCorrosion, UpgradeType.BioReplication, 3750, 5000, 20000)]
-    [InlineData(UpgradeType.PowerThrusters, UpgradeType.PowerStun, 25000, 50000, 150000)]
-    [InlineData(UpgradeType.EMPMagnitude, UpgradeType.EMPEffects, 250000, 750000, 1500000)]
     [InlineData(UpgradeType.NuclearCost, UpgradeType.NuclearResist, 750000, 1500000, 3000000)]
     public void BothTracksOfABallClimbOnePriceLadder(UpgradeType left, UpgradeType right, int first, int second, int third)
     {

@@ -26,7 +26,6 @@ public class BallTests
         return o;
     }
 
-    static string Show(string obj, string member) { return Fresh.Show(obj, member); }
     static IEnumerable<string> Shown(List<string> o, string what) { return o.Where(l => l.StartsWith(what + " = ")).Select(l => l.Substring(what.Length + 3)); }
 
     [Fact]
@@ -35,8 +34,8 @@ public class BallTests
         List<string> o = Play(RuntimePlatform.WindowsPlayer, "val14\tint\t1\nval22\tint\t5\nval32\tint\t100000\n",
             Match.Concat(new[] { "tap 900 416" }).Concat(CurvedServe).Concat(new[] { "wait 1s" }));
         Assert.Contains("sound: SoundPowerHitPlayer", o);
-        Assert.Equal("1", Show("GameLogic", "LogicController.enemyLives"));
-        Assert.Equal("3", Show("GameLogic", "LogicController.playerLives"));
+        Assert.Equal("1", Fresh.Show("GameLogic", "LogicController.enemyLives"));
+        Assert.Equal("3", Fresh.Show("GameLogic", "LogicController.playerLives"));
     }
 
     [Fact]
@@ -45,10 +44,10 @@ public class BallTests
         List<string> o = Play(RuntimePlatform.WindowsEditor, "val22\tint\t5\nval23\tint\t5\nval40\tint\t1\n",
             WinTheFirstMatch.Concat(new[] { "key Alpha6", "move 0 640", "wait 15s" }));
         Assert.Equal(new[] { "sound: SoundNuclearHitEnemy", "sound: SoundDetonation", "sound: SoundScoreEnemy" }, o.SkipWhile(l => !l.Contains("NuclearHit")).Take(3));
-        Assert.Equal("PlayerDefeat", Show("Ball", "BallController.gameState"));
-        Assert.Equal("0", Show("GameLogic", "LogicController.playerLives"));
-        Assert.Equal("3", Show("GameLogic", "LogicController.enemyLives"));
-        Assert.True(float.Parse(Show("NuclearFlash", "FlashController.alpha")) > 0);
+        Assert.Equal("PlayerDefeat", Fresh.Show("Ball", "BallController.gameState"));
+        Assert.Equal("0", Fresh.Show("GameLogic", "LogicController.playerLives"));
+        Assert.Equal("3", Fresh.Show("GameLogic", "LogicController.enemyLives"));
+        Assert.True(float.Parse(Fresh.Show("NuclearFlash", "FlashController.alpha")) > 0);
     }
 
     [Fact]

@@ -27,11 +27,8 @@ namespace UnityEngine
             floats = new Dictionary<string, float>(source.floats);
         }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public void SetColor(string property, Color value) { colors[property] = value; }
-        public Color GetColor(string property) { Color c; return colors.TryGetValue(property, out c) ? c : Color.white; }
         public void SetFloat(string property, float value) { floats[property] = value; }
-        public float GetFloat(string property) { float f; return floats.TryGetValue(property, out f) ? f : 0f; }
     }
 
     public class Renderer : Component

@@ -8,7 +8,7 @@ public class FPSCounter : MonoBehaviour {
 	public GUIStyle textStyle;
 	// Use this for initialization
 	void Start () {
-		timeA = Time.timeSinceLevelLoad;
+		timeA = Time.time;
 		DontDestroyOnLoad(this);
 	}
 	
@@ -16,14 +16,14 @@ public class FPSCounter : MonoBehaviour {
 	void Update () {
 		// This counts the frames in each window of about one second. lastFPS includes the frame
 		// that closes the window.
-		if(Time.timeSinceLevelLoad - timeA <= 1) 
+		if(Time.time - timeA <= 1) 
 		{
 			fps++;
 		} 
 		else
 		{
 			lastFPS = fps + 1;
-			timeA = Time.timeSinceLevelLoad;
+			timeA = Time.time;
 			fps = 0;
 		}
 	}

@@ -894,8 +894,8 @@ public class LogicController : MonoBehaviour {
   public void PauseGame(bool UsePauseOverlay)
   {
     paused = true;
+    priorToPauseOverlay = overlay;
     if (UsePauseOverlay) {
-      priorToPauseOverlay = overlay;
       ChangeOverlay(OverlayState.Pause);
     } else {
       newBallPaused = true;

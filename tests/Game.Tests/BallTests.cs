@@ -80,13 +80,16 @@ public class BallTests
     }
 
     [Fact]
-    public void TheOpponentsFirstClownServePausesOnItsIntroductionUntilOkay()
+    public void TheOpponentsFirstClownServePausesOnItsIntroductionUntilOkayOrEscape()
     {
         List<string> o = Play(RuntimePlatform.WindowsEditor, "val22\tint\t5\nval23\tint\t5\n", WinTheFirstMatch.Concat(new[] {
             "key Alpha2", "wait 10", "show GameLogic LogicController.overlay", "show GameLogic LogicController.paused", "screen",
-            "tap 896 576", "wait 10", "show GameLogic LogicController.overlay", "show GameLogic LogicController.paused" }));
-        Assert.Equal(new[] { "NewBall", "HUD" }, Shown(o, "GameLogic LogicController.overlay"));
-        Assert.Equal(new[] { "True", "False" }, Shown(o, "GameLogic LogicController.paused"));
+            "tap 896 576", "wait 10", "show GameLogic LogicController.overlay", "show GameLogic LogicController.paused", "move 0 640", "wait 8s" }).Concat(CurvedServe).Concat(new[] {
+            "move 0 640", "wait 7s", "key Alpha3", "wait 10", "show GameLogic LogicController.overlay",
+            "key Escape", "wait 10", "show GameLogic LogicController.overlay", "show GameLogic LogicController.paused", "wait 5s" }));
+        Assert.Equal(new[] { "NewBall", "HUD", "NewBall", "HUD" }, Shown(o, "GameLogic LogicController.overlay"));
+        Assert.Equal(new[] { "True", "False", "False" }, Shown(o, "GameLogic LogicController.paused"));
+        Assert.Contains("sound: SoundEMPHitEnemy", o);
         Assert.Contains(o, l => l.StartsWith("label") && l.EndsWith(" Clown Ball"));
         Assert.Equal(1, PlayerPrefs.GetInt("val36"));
         Assert.Equal(0, PlayerPrefs.GetInt("val40"));

@@ -464,10 +464,10 @@ public class BallController : MonoBehaviour {
 			if (clownData.lastSecondCurves){
 				//These statements orient zInverse so that 1.0 is closest to the paddle the ball is heading for.
 				if (opponent == Team.enemy){
-					zInverse = Mathf.InverseLerp(con.enemyz, con.playerz, position.z);
+					zInverse = Mathf.InverseLerp(con.playerz, con.enemyz, position.z);
 				}
 				else{
-					zInverse = Mathf.InverseLerp(con.playerz, con.enemyz, position.z);
+					zInverse = Mathf.InverseLerp(con.enemyz, con.playerz, position.z);
 				}
 				// With last-second curves, changes are three times as likely in the 65% to 85%
 				// stretch of the approach and half as likely everywhere else.

@@ -296,6 +296,7 @@ public class EnemyController : MonoBehaviour {
                     launchTimer = 10;
                 }
                 else {
+                    launchTimer = Random.Range(SkillCalc.enemy.preLaunchDelayLow, SkillCalc.enemy.preLaunchDelayHigh);
                     ChangeLaunchStrat();
                 }
             }

@@ -95,6 +95,18 @@ public class BallTests
         Assert.Equal(0, PlayerPrefs.GetInt("val40"));
     }
 
+    [Fact]
+    public void ThePlayersClownBallWithLastSecondCurvesCurvesMostlyLateInItsApproachToTheOpponent()
+    {
+        string[] sample = { "wait 1", "show Ball BallController.position", "show Ball BallController.curve" };
+        List<string> o = Play(RuntimePlatform.WindowsEditor, "val16\tint\t5\nval17\tint\t5\n",
+            Match.Concat(new[] { "key Alpha2" }).Concat(CurvedServe).Concat(Enumerable.Repeat(sample, 100).SelectMany(s => s)));
+        List<string> curves = Shown(o, "Ball BallController.curve").ToList();
+        List<float> z = Shown(o, "Ball BallController.position").Select(p => float.Parse(p.Trim('(', ')').Split(',')[2])).ToList();
+        List<float> curvedAt = Enumerable.Range(1, curves.Count - 1).Where(i => curves[i] != curves[i - 1]).Select(i => z[i]).ToList();
+        Assert.True(curvedAt.Count > 0 && curvedAt.Average() > (con.playerz + con.enemyz) / 2, string.Join(" ", curvedAt));
+    }
+
     static string Data(object d) { return string.Join(" ", d.GetType().GetProperties().Select(p => p.Name + "=" + p.GetValue(d))); }
 
     [Theory]

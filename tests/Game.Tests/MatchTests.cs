@@ -143,8 +143,14 @@ public class MatchTests
         for (int i = 0; i < 3000 && !(Ball.gameState == PlayState.PreLaunch && Logic.turn == Team.enemy); i++) host.Do("wait 1");
         host.Do("wait 10");
         Assert.Equal(PlayState.PreLaunch, Ball.gameState);
+        List<string> targets = new List<string>();
         for (int i = 0; i < 3000 && Ball.gameState != PlayState.InPlay; i++)
+        {
             host.Do(Fresh.Show("GameLogic", "LogicController.overlay") == "NewBall" ? "tap 896 576" : "wait 1");
+            targets.Add(Fresh.Show("EnemyPaddle", "EnemyController.launchPosition"));
+        }
+        // When its serve delay runs out out of reach, the paddle drifts to one new spot and waits again.
+        Assert.DoesNotContain(Enumerable.Range(2, targets.Count - 2), i => targets[i] != targets[i - 1] && targets[i - 1] != targets[i - 2]);
         Assert.Equal(Team.enemy, Logic.turn);
         Assert.NotEqual(BallType.Standard, Ball.type);
 

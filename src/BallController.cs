@@ -655,9 +655,9 @@ public class BallController : MonoBehaviour {
 	private void RandomizeClownColor(){
 		Color targetColor = new Color( Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f) );
 		
-		// Random.Range with ints excludes the upper bound, so this gives 0 or 1. A second roll of
-		// 1 in the first branch lets the next branch run too.
-		int maxColorBoost = Random.Range(0,2);
+		// Random.Range with ints excludes the upper bound, so this gives 0, 1 or 2: the channel
+		// that is maxed. The second roll picks the channel that is cleared.
+		int maxColorBoost = Random.Range(0,3);
 		if (maxColorBoost == 0){
 			targetColor.r = 1.0f;
 			maxColorBoost = Random.Range(0,2);
@@ -668,7 +668,7 @@ public class BallController : MonoBehaviour {
 				targetColor.b = 0.0f;
 			}
 		}
-		if (maxColorBoost == 1){
+		else if (maxColorBoost == 1){
 			targetColor.g = 1.0f;
 			maxColorBoost = Random.Range(0,2);
 			if (maxColorBoost == 0){
@@ -678,7 +678,7 @@ public class BallController : MonoBehaviour {
 				targetColor.b = 0.0f;
 			}
 		}
-		if (maxColorBoost == 2){
+		else if (maxColorBoost == 2){
 			targetColor.b = 1.0f;
 			maxColorBoost = Random.Range(0,2);
 			if (maxColorBoost == 0){

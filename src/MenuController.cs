@@ -964,7 +964,7 @@ public class MenuController : MonoBehaviour
 			this.cameraSwitchHasBeenTriggered = true;
 			this.gameCamera.SetActive(true);
 			this.gameCamera.SetActive(false);
-			this.gameCamera.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+			this.gameCamera.transform.rotation = Quaternion.identity;
 			this.menuCamera.SetActive(true);
 		}
 	}

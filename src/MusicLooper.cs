@@ -12,12 +12,13 @@ public class MusicLooper: MonoBehaviour
 	{
 		// The half-second lead gives the audio system time to prepare both sources, so the loop's
 		// start can be set exactly at the intro's end.
-		intro.PlayScheduled (AudioSettings.dspTime + 0.5);
+		double start = AudioSettings.dspTime + 0.5;
+		intro.PlayScheduled (start);
 		// The loop is scheduled relative to the same DSP clock as the intro, so it begins right as
 		// the intro ends, with no gap or overlap. If the intro starts at T+0.5 and lasts 12.0
 		// seconds, the loop starts at T+12.5. The loop source is expected to have looping enabled
 		// in the scene.
-		loop.PlayScheduled (AudioSettings.dspTime + 0.5 + intro.clip.length);
+		loop.PlayScheduled (start + intro.clip.length);
 	}
 	void Update()
 	{

@@ -392,7 +392,7 @@ public class PaddleController : MonoBehaviour {
 		empMotionFactor = Mathf.Lerp( gameLogic.enemyEMPBall.maxControlsDuration, 1.0f, AdjustedEMPFactor() );
 		empPositionFactor = Mathf.Lerp( gameLogic.enemyEMPBall.maxNavDistance, 1.0f, AdjustedEMPFactor() );
 		
-		if( empFlickerTimer < 0.0f ) {
+		if( empFlickerTimer < 0.0f && !gameLogic.enemyEMPBall.increasedErrorFrequency ) {
 			// The visible chance runs from 50% per 0.03 s step at full EMP effect to 100% at none.
 			// A second failed roll extends the blackout by 0.2 to 0.6 s.
 			float esfactor = Mathf.Lerp( 0.5f, 1.0f, empMotionFactor );
@@ -406,9 +406,10 @@ public class PaddleController : MonoBehaviour {
 			}
 		}
 		
-		// This second check also fires in the same frame when the block above has just run and its
-		// 0.03 step was not enough to lift the timer to zero or above, and it rerolls
-		// flickeredOut. The countdown only happens in the else branch here.
+		// With increasedErrorFrequency only this second check rolls. Otherwise it also fires in the
+		// same frame when the block above has just run and its 0.03 step was not enough to lift
+		// the timer to zero or above, and it rerolls flickeredOut. The countdown only happens in
+		// the else branch here.
 		if( empFlickerTimer < 0.0f ) {
 			
 			float factor = Mathf.Lerp( 0.5f, 1.0f, empMotionFactor );

@@ -82,9 +82,10 @@ public class ParticleController : MonoBehaviour {
 			// so the two effects line up.
 			Vector3 victoryParticleLocation = new Vector3(position.x+40f, position.y, z);
 			
-			// The previous burst for this side is stopped and cleared before the new one is
-			// spawned. The old instance itself is not destroyed.
+			// The previous burst for this side is stopped, cleared and destroyed before the new
+			// one is spawned.
 			KillVictoryParticles(Team.enemy);
+			Destroy(enemyVictoryParticles);
 			enemyVictoryParticles = Instantiate(enemyVictoryParticlesTemplate, victoryParticleLocation, new Quaternion()) as GameObject;
 			// The fast sparks get a brightened tint while the glow keeps the raw colour, so the
 			// two layers read as separate effects.
@@ -97,6 +98,7 @@ public class ParticleController : MonoBehaviour {
 			Vector3 victoryParticleLocation = new Vector3(position.x, position.y, z);
 			
 			KillVictoryParticles(Team.player);
+			Destroy(playerVictoryParticles);
 			playerVictoryParticles = Instantiate(playerVictoryParticlesTemplate, victoryParticleLocation, new Quaternion()) as GameObject;
 			playerVictoryParticles.transform.FindChild("VictorySparksPlayerFast").GetComponent<ParticleSystem>().startColor = swatch.brighten(col, 0.8f);
 			playerVictoryParticles.transform.FindChild("VictorySparksPlayerGlow").GetComponent<ParticleSystem>().startColor = col;

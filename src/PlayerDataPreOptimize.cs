@@ -26,8 +26,7 @@ public class PlayerDataPreOptimize
 		}
 		PlayerPrefs.DeleteKey(GetUpgradeString(UpgradeType.Lives));
 		
-		// Reset leaves the credits at 5000000 rather than 0.
-		SetValue("credits", 5000000);
+		SetValue("credits", 0);
 	}
 	
 	public static void Upgrade(UpgradeType type)

@@ -1001,23 +1001,22 @@ public class ProfileBuilder {
 		while(ballPoints > 0 && check < 10000) {
 			check++;
 
-			// Draws 0 to 10. Values 0 to 8 map to single upgrades. Values 9 and 10 are redirected
-			// toward a priority type, but only when slot 0 is not Standard.
-			int type = UnityEngine.Random.Range(0, 11);
+			// Draws 0 to 11. Values 0 to 8 map to single upgrades. Values 9 to 11 are redirected
+			// toward a priority type, 11 to the secondary one, but only when slot 0 is not Standard.
+			int type = UnityEngine.Random.Range(0, 12);
 			if(type > 8 && primaryType != BallType.Standard) {
 				BallType priorityType = (type == 11)? secondaryType : primaryType;
 				if(priorityType == BallType.Clown) {
-					// Range(0, 1) gives 0, so a redirect to Clown always picks clownAI.
-					type = UnityEngine.Random.Range(0, 1);
+					type = UnityEngine.Random.Range(0, 2);
 				}
 				if(priorityType == BallType.Bio) {
-					type = UnityEngine.Random.Range(2, 3);
+					type = UnityEngine.Random.Range(2, 4);
 				}
 				if(priorityType == BallType.Power) {
-					type = UnityEngine.Random.Range(4, 5);
+					type = UnityEngine.Random.Range(4, 6);
 				}
 				if(priorityType == BallType.EMP) {
-					type = UnityEngine.Random.Range(6, 7);
+					type = UnityEngine.Random.Range(6, 8);
 				}
 				if(priorityType == BallType.Nuclear) {
 					// Nuclear has only one upgrade here, so it is mapped straight to 8.

@@ -450,11 +450,11 @@ public class LaserShow{
 						y2 = UnityEngine.Random.Range(-5.0f,5.0f);
 
 						} else{
-						x1 = UnityEngine.Random.Range(-5.0f,5.0f);
-						x2 = UnityEngine.Random.Range(-5.0f,5.0f);
+						x1 = UnityEngine.Random.Range(-8.0f,8.0f);
+						x2 = UnityEngine.Random.Range(-8.0f,8.0f);
 						
-						y1 = -8;
-						y2 = 8;
+						y1 = -5;
+						y2 = 5;
 					}
 					
 				}

@@ -159,7 +159,7 @@ public class SaveLoad
             if (isLoading)
             {
                 menu.tournamentBeingInitiated = (LeagueType)PlayerPrefs.GetInt(SaveFlag.League);
-                menu.gameCamera.transform.rotation = new Quaternion(0, 0, 0, 0);
+                menu.gameCamera.transform.rotation = Quaternion.identity;
                 // InitiateMatch leads into PrepareMatch, where the RestoreSubset calls pick up the
                 // saved values.
                 menu.InitiateMatch(); // automatically calls PrepareMatch()

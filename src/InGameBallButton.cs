@@ -84,6 +84,12 @@ public class InGameBallButton{
 					isHighlighted = false;
 					isActive = false;
 				}
+				
+				// A cancelled touch lets go of the button without firing it.
+				if(touch.phase == TouchPhase.Canceled){
+					isHighlighted = false;
+					isActive = false;
+				}
 			}
 		}
 

@@ -451,7 +451,7 @@ public class Interface : MonoBehaviour
 	{
 		creditsTitle = new UIGraphic(UITexture[7]);
 		creditsTitle.y = -0.33f;
-		pauseTitle.invY = -1;
+		creditsTitle.invY = -1;
 		creditsTitle.scale = 0.14f;
 		creditsTitle.alignment = TextAnchor.MiddleCenter;
 		creditsTitle.colorMod = Color.white.alphaSet(0f);
@@ -1060,9 +1060,9 @@ public class Interface : MonoBehaviour
 		newBallOkayText.colorMod = swatch.blue.alphaSet(0.000f);
 		newBallOkayText.textOrientation = TextAnchor.MiddleCenter;
 		newBallOkayText.x			= 0.22f;
-		pauseRightText.invX		= -0.4f;
+		newBallOkayText.invX		= -0.4f;
 		newBallOkayText.y			= 0.06f;
-		pauseRightText.invY		= 0.06f;
+		newBallOkayText.invY		= 0.06f;
 		newBallOkayText.boxSize		= new Vector2(0.12f, 0.1f);
 		newBallOkayText.alignment	= TextAnchor.LowerRight;
 		
@@ -1097,9 +1097,9 @@ public class Interface : MonoBehaviour
 		continueEncouragement.colorMod = swatch.blue.alphaSet(0.000f);
 		continueEncouragement.textOrientation = TextAnchor.MiddleCenter;
 		continueEncouragement.x			= 0f;
-		continueDescription.invX		= 0f;
+		continueEncouragement.invX		= 0f;
 		continueEncouragement.y			= 0.12f;
-		continueDescription.invY		= -1f;
+		continueEncouragement.invY		= -1f;
 		continueEncouragement.boxSize		= new Vector2(0.12f, 0.1f);
 		continueEncouragement.alignment	= TextAnchor.MiddleCenter;
 		
@@ -1783,7 +1783,7 @@ public class Interface : MonoBehaviour
 		creditsBaseNum.x = 0.38f + baseCreditsXOffsetNum;
 		creditsAccuracyNum.x = 0.38f + accuracyCreditsXOffsetNum;
 		creditsCurveNum.x = 0.38f + curveCreditsXOffsetNum;
-		creditsChampionNum.x = 0.38f + curveCreditsXOffsetNum;
+		creditsChampionNum.x = 0.38f + spentCreditsXOffsetNum;
 		creditsSpentNum.x = 0.38f + spentCreditsXOffsetNum;
 		creditsEarnedNum.x = 0.38f + earnedCreditsXOffsetNum;
 		creditsTotalNum.x = 0.38f + totalCreditsXOffsetNum;

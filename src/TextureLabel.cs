@@ -53,6 +53,7 @@ public class TextureLabel : MonoBehaviour {
 
         if (letterObj != null) {
             for (int i = 0; i < letterObj.Length; i++) {
+                UnityEngine.Object.Destroy(letterObj[i].GetComponent<MeshFilter>().mesh);
                 UnityEngine.Object.Destroy(letterObj[i]);
             }
         }
@@ -95,12 +96,10 @@ public class TextureLabel : MonoBehaviour {
             Vector2[] uvs = null;
 
             uvs = mesh.uv;
-            // Only the U coordinates are rewritten, so each plane shows a horizontal slice of the
-            // atlas at full height. Example: 'a' gives offset 0 and scale 75/2048, about 0.037.
-            uvs[0].x = offsetVal;
-            uvs[1].x = offsetVal + scaleVal;
-            uvs[2].x = offsetVal + scaleVal;
-            uvs[3].x = offsetVal;
+            // Only the U coordinates are rewritten: every U is scaled into the glyph's slice, so each
+            // plane shows that slice of the atlas at full height. Example: 'a' gives offset 0 and
+            // scale 75/2048, about 0.037.
+            for (int j = 0; j < uvs.Length; j++) uvs[j].x = offsetVal + uvs[j].x * scaleVal;
             mesh.uv = uvs;
             mesh.RecalculateBounds();
             // Set our scale.

@@ -29,11 +29,11 @@ public class UIButton {
 	
 	public void Update()	
 	{
+		isTouchdown=false;
+		isTouchdownDisabled=false;
 		for(int i=0; i<Input.touchCount; ++i) //look through all ontouch events - check for hits on buttons
 		{
 			Touch queriedTouch = Input.touches[i];
-			isTouchdown=false;
-			isTouchdownDisabled=false;
 			if(visible && enabled)
 			{
 				// A touch that begins inside the button claims it by fingerId. Only that finger

@@ -93,26 +93,25 @@ public class UIElement : MonoBehaviour {
 			pos = new Vector2((1.0f - modX) - sx/2, (1.0f - modY) - sy/2);
 			break;
 		case TextAnchor.UpperCenter:
-			// In the centre anchors modX is divided by xAspect a second time.
-			pos = new Vector2(modX/xAspect + 0.5f, (1.0f - modY) - sy/2);
+			pos = new Vector2(modX + 0.5f, (1.0f - modY) - sy/2);
 			break;
 		case TextAnchor.MiddleLeft:
-			pos = new Vector2(modX + sx/2, modY + sy/2);
+			pos = new Vector2(modX + sx/2, modY + 0.5f);
 			break;
 		case TextAnchor.MiddleRight:
-			pos = new Vector2((1.0f - modX) - sx/2, modY + sy/2);
+			pos = new Vector2((1.0f - modX) - sx/2, modY + 0.5f);
 			break;
 		case TextAnchor.MiddleCenter:
-			pos = new Vector2(modX/xAspect + 0.5f, modY + sy/2);
+			pos = new Vector2(modX + 0.5f, modY + 0.5f);
 			break;
 		case TextAnchor.LowerLeft:
-			pos = new Vector2(modX + sx/2, modY/yAspect + 0.5f);
+			pos = new Vector2(modX + sx/2, modY + sy/2);
 			break;
 		case TextAnchor.LowerRight:
-			pos = new Vector2((1.0f - modX) - sx/2, modY/yAspect + 0.5f);
+			pos = new Vector2((1.0f - modX) - sx/2, modY + sy/2);
 			break;
 		case TextAnchor.LowerCenter:
-			pos = new Vector2(modX/xAspect + 0.5f, modY/yAspect + 0.5f);
+			pos = new Vector2(modX + 0.5f, modY + sy/2);
 			break;
 		}
 		tset.PosX(transform, pos.x);
@@ -123,8 +122,8 @@ public class UIElement : MonoBehaviour {
 		YodaCoords.height = sy;
 
 		// ScreenCoords is rebuilt here in pixels, using TexSize from CalcAspect.
-		ScreenCoords.x = pos.x*PixPerUnit*2.0f/xAspect;
-		ScreenCoords.y = pos.y*2.0f/yAspect;
+		ScreenCoords.x = pos.x*PixPerUnit*xAspect;
+		ScreenCoords.y = pos.y*yAspect;
 		ScreenCoords.y *= PixPerUnit;
 		ScreenCoords.width = Scale*TexSize.x*PixPerUnit;
 		ScreenCoords.height = -Scale*TexSize.y*PixPerUnit;
@@ -150,11 +149,10 @@ public class UIElement : MonoBehaviour {
 		}
 		if(ThinSideVertical){
 			TexSize.y = 1;
-			// Integer division: a 300x200 texture gives 1, not 1.5.
-			TexSize.x = Tex.width / Tex.height;
+			TexSize.x = (float)Tex.width / Tex.height;
 		} else {
 			TexSize.x = 1;
-			TexSize.y = Tex.height / Tex.width;
+			TexSize.y = (float)Tex.height / Tex.width;
 		}
 	}
 

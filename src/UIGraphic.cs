@@ -28,12 +28,12 @@ public class UIGraphic : UIObject {
 		if(thinSideVertical)
 		{
 			texSize.y=1;
-			texSize.x=tex.width/tex.height;
+			texSize.x=(float)tex.width/tex.height;
 		}
 		else
 		{
 			texSize.x=1;
-			texSize.y=tex.height/tex.width;
+			texSize.y=(float)tex.height/tex.width;
 		}
 	}
 	

@@ -42,8 +42,7 @@ public class UILabel : MonoBehaviour {
 		// Font size in pixels is TextSize times the short screen side, matching Style.fontSize in
 		// BuildFontData.
 		int pixPerUnit = Screen.width > Screen.height ? Screen.height : Screen.width;
-		// TextFont is used without a null check here, although OnGUI does check it.
-		StartCoroutine(PrecacheFontGlyphs(TextFont, Mathf.RoundToInt(TextSize*pixPerUnit), FontStyle.Normal, kPrecacheFontGlyphsString));
+		if(TextFont != null) StartCoroutine(PrecacheFontGlyphs(TextFont, Mathf.RoundToInt(TextSize*pixPerUnit), FontStyle.Normal, kPrecacheFontGlyphsString));
 	} //Awake
 
 	//FONT INITIALIZER
@@ -142,28 +141,28 @@ public class UILabel : MonoBehaviour {
 		
 		case TextAnchor.MiddleLeft:
 			ScreenCoords.x = mx;
-			ScreenCoords.y = ScreenSize.y - my - ScreenCoords.height;
+			ScreenCoords.y = ScreenSize.y/2.0f + my - ScreenCoords.height/2.0f;
 			break;
 		case TextAnchor.MiddleRight:
 			ScreenCoords.x = ScreenSize.x - mx - ScreenCoords.width;
-			ScreenCoords.y = ScreenSize.y - my - ScreenCoords.height;
+			ScreenCoords.y = ScreenSize.y/2.0f + my - ScreenCoords.height/2.0f;
 			break;
 		case TextAnchor.MiddleCenter:
 			ScreenCoords.x = ScreenSize.x/2.0f + mx - ScreenCoords.width/2.0f;
-			ScreenCoords.y = ScreenSize.y - my - ScreenCoords.height;
+			ScreenCoords.y = ScreenSize.y/2.0f + my - ScreenCoords.height/2.0f;
 			break;
 				
 		case TextAnchor.LowerLeft:
 			ScreenCoords.x = mx;
-			ScreenCoords.y = ScreenSize.y/2.0f + my - ScreenCoords.height/2.0f;
+			ScreenCoords.y = ScreenSize.y - my - ScreenCoords.height;
 			break;
 		case TextAnchor.LowerRight:
 			ScreenCoords.x = ScreenSize.x - mx - ScreenCoords.width;
-			ScreenCoords.y = ScreenSize.y/2.0f + my - ScreenCoords.height/2.0f;
+			ScreenCoords.y = ScreenSize.y - my - ScreenCoords.height;
 			break;
 		case TextAnchor.LowerCenter:
 			ScreenCoords.x = ScreenSize.x/2.0f + mx - ScreenCoords.width/2.0f;
-			ScreenCoords.y = ScreenSize.y/2.0f + my - ScreenCoords.height/2.0f;
+			ScreenCoords.y = ScreenSize.y - my - ScreenCoords.height;
 			break;
 		}
 

@@ -77,25 +77,25 @@ public class UILabelNew : MonoBehaviour {
 			pos = new Vector2((1.0f - modX), (1.0f - modY));
 			break;
 		case TextAnchor.UpperCenter:
-			pos = new Vector2(modX/xAspect + 0.5f, (1.0f - modY));
+			pos = new Vector2(modX + 0.5f, (1.0f - modY));
 			break;
 		case TextAnchor.MiddleLeft:
-			pos = new Vector2(modX, modY);
+			pos = new Vector2(modX, modY + 0.5f);
 			break;
 		case TextAnchor.MiddleRight:
-			pos = new Vector2((1.0f - modX), modY);
+			pos = new Vector2((1.0f - modX), modY + 0.5f);
 			break;
 		case TextAnchor.MiddleCenter:
-			pos = new Vector2(modX/xAspect + 0.5f, modY);
+			pos = new Vector2(modX + 0.5f, modY + 0.5f);
 			break;
 		case TextAnchor.LowerLeft:
-			pos = new Vector2(modX, modY/yAspect + 0.5f);
+			pos = new Vector2(modX, modY);
 			break;
 		case TextAnchor.LowerRight:
-			pos = new Vector2((1.0f - modX), modY/yAspect + 0.5f);
+			pos = new Vector2((1.0f - modX), modY);
 			break;
 		case TextAnchor.LowerCenter:
-			pos = new Vector2(modX/xAspect + 0.5f, modY/yAspect + 0.5f);
+			pos = new Vector2(modX + 0.5f, modY);
 			break;
 		}
 		tset.PosX(transform, pos.x);

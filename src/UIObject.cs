@@ -147,8 +147,8 @@ public class UIObject {
 		if((visible && colorMod.a>alphaMod-0.01f) || (!visible && colorMod.a<0.01f)) 
 		{ //snap to target if alpha within 0.01
 			colorMod.a=visible ? alphaMod : 0f;
-			curX = x;
-			curY = y;
+			curX = visible ? x : invX;
+			curY = visible ? y : invY;
 		}
 		
 		colorMod.a=SpecialLerp(colorMod.a,(visible ? alphaMod :0.0f),0.2f);

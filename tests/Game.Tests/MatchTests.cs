@@ -82,6 +82,21 @@ public class MatchTests
         StartMatch("");
         Assert.Equal(PlayState.PreLaunch, Ball.gameState);
         Assert.Equal("True", Fresh.Show("VsFlash", "VsController.ending"));
+        // Each letter of a name shows only its glyph's slice of the atlas.
+        foreach (Transform letter in Engine.Named("PlayerNameLabel").transform)
+            Assert.InRange(letter.GetComponent<MeshFilter>().mesh.uv.Max(u => u.x) - letter.GetComponent<MeshFilter>().mesh.uv.Min(u => u.x), 0f, 0.1f);
+    }
+
+    [Fact]
+    public void LaunchButtonGraphicsAndTextLabelsSitWhereTheirAnchorsPutThem()
+    {
+        Fresh.Play("val44\tint\t1\n", "wait 5s", "add Probe UIElement Tex=T Anchor=MiddleCenter X=0.3", "wait 2");
+        Assert.Equal("(0.70, 0.50, 0.00)", Fresh.Show("Probe", "Transform.position"));
+        GameObject text = new GameObject("Text");
+        Engine.Attach(text, typeof(UILabelNew), c => ((UILabelNew)c).position = new Vector2(0.6f, 0));
+        Engine.Frame();
+        Engine.Frame();
+        Assert.Equal("(0.70, 0.50, 0.50)", text.transform.position.ToString());
     }
 
     [Fact]

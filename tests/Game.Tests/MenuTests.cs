@@ -73,6 +73,8 @@ public class MenuTests
             "Lives: 4", "400 C", "Income: 100%", "400 C", "Lives: 3", "4,600 C" }, Shown(o));
         Assert.Contains("sound: SoundDisabled", o);
         Assert.Equal(new[] { 1, 1, 1, 1, 3, 0, 4600 }, Enumerable.Range(26, 7).Select(i => PlayerPrefs.GetInt("val" + i)));
+        // A middle-centre label is centred on the screen.
+        Assert.Equal("(x:320, y:288, width:320, height:64)", Fresh.Show("PaddleMenuDescriptionScreenSub1", "UILabel.ScreenCoords"));
     }
 
     [Fact]

@@ -19,4 +19,14 @@ public class StartTests
         Assert.Equal(new[] { "scene: Splash", "scene: Player" }, later.Where(l => l.StartsWith("scene:")));
         Assert.Equal("Main", Fresh.Show("Menu", "MenuController.mode"));
     }
+
+    [Fact]
+    public void TheSplashLogoKeepsTheShapeOfItsArt()
+    {
+        Fresh.Run();
+        Engine.AddResource("Textures/Static/Logo", new Texture { name = "Logo", width = 96, height = 64 });
+        new Host().Start();
+        Engine.Frame();
+        Assert.Contains("texture 360,240,240,160 a=1.00 Logo", Engine.LastGui);
+    }
 }

@@ -63,6 +63,18 @@ public class BallTests
     }
 
     [Fact]
+    public void AnOpponentsEMPWithMoreFrequentErrorsRollsTwiceForThePaddlesFlicker()
+    {
+        // A restored match: the opponent's EMP has effects level 2 and the paddle keeps half its
+        // EMP damage while the serve waits. With two rolls it is out more than a third of the time;
+        // one roll alone leaves it out about a quarter of the time.
+        List<string> o = Play(RuntimePlatform.WindowsPlayer, "SaveFlag_SaveComplete\tint\t1\nSaveFlag_Round\tint\t3\nSaveFlag_PlayerLives\tint\t3\nSaveFlag_EnemyLives\tint\t3\nSaveFlag_Enemy_EMPEffects\tint\t2\nSaveFlag_PlayerEMPDamage\tfloat\t0.5\n",
+            new[] { "wait 6s", "tap 480 320", "wait 1s", "move 0 0" }.Concat(Enumerable.Repeat(new[] { "wait 1", "show Paddle PaddleController.flickeredOut" }, 1200).SelectMany(s => s)));
+        Assert.Equal("PreLaunch", Fresh.Show("Ball", "BallController.gameState"));
+        Assert.InRange(Shown(o, "Paddle PaddleController.flickeredOut").Count(f => f == "True"), 400, 1200);
+    }
+
+    [Fact]
     public void TheShopSellsAnUnlockedBallForOneServeEscapeRefundsItAndAnUnaffordableOneIsNotSold()
     {
         List<string> o = Play(RuntimePlatform.WindowsPlayer, "val11\tint\t1\nval15\tint\t1\nval32\tint\t1000\n", Match.Concat(new[] {

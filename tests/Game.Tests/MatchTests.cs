@@ -84,7 +84,10 @@ public class MatchTests
         Assert.Equal("True", Fresh.Show("VsFlash", "VsController.ending"));
         // Each letter of a name shows only its glyph's slice of the atlas.
         foreach (Transform letter in Engine.Named("PlayerNameLabel").transform)
-            Assert.InRange(letter.GetComponent<MeshFilter>().mesh.uv.Max(u => u.x) - letter.GetComponent<MeshFilter>().mesh.uv.Min(u => u.x), 0f, 0.1f);
+        {
+            Vector2[] uv = letter.GetComponent<MeshFilter>().mesh.uv;
+            Assert.InRange(uv.Max(u => u.x) - uv.Min(u => u.x), 0f, 0.1f);
+        }
     }
 
     [Fact]

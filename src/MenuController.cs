@@ -673,17 +673,17 @@ public class MenuController : MonoBehaviour
 	public void HandleButtons()
 	{
 		Vector3 screenPoint = default(Vector3);
-		bool flag = false;
+		bool isPressed = false;
 		// Touch has priority over the mouse. Only the first touch is read.
 		if (Input.touchCount > 0)
 		{
 			screenPoint = Input.touches[0].position;
-			flag = true;
+			isPressed = true;
 		}
 		else if (Input.GetMouseButton(0))
 		{
 			screenPoint = Input.mousePosition;
-			flag = true;
+			isPressed = true;
 		}
 		Ray ray = this.menuCameraCam.ScreenPointToRay(screenPoint);
 		RaycastHit raycastHit;
@@ -691,7 +691,7 @@ public class MenuController : MonoBehaviour
 		// when there is a press that hits nothing within 100 units, and otherwise the hit object's
 		// name.
 		string text = "released";
-		if (flag)
+		if (isPressed)
 		{
 			text = string.Empty;
 			if (Physics.Raycast(ray, out raycastHit, 100f))
@@ -859,7 +859,7 @@ public class MenuController : MonoBehaviour
 		}
 		// The selection is recorded before the paddle buttons are processed. Gray states are then
 		// recomputed only when the selection actually changed this frame.
-		UpgradeType upgradeType = this.selectedUpgrade;
+		UpgradeType previousUpgrade = this.selectedUpgrade;
 		if (this.butPaddleUpgrade.IsTriggered(text, this.mode == MenuMode.PaddleUpgrade))
 		{
 			this.UpgradePaddle();
@@ -892,7 +892,7 @@ public class MenuController : MonoBehaviour
 		{
 			this.ChangeSelectedPaddleUpgrade(UpgradeType.CreditRate);
 		}
-		if (this.selectedUpgrade != upgradeType)
+		if (this.selectedUpgrade != previousUpgrade)
 		{
 			this.SetUpgradeButtonGrayStates();
 		}
@@ -978,15 +978,15 @@ public class MenuController : MonoBehaviour
 	{
 		if (this.mode == MenuMode.ZoomOut)
 		{
-			float num = 0.3f;
+			float zoomOutDelay = 0.3f;
 			this.zoomOutTimer += Time.deltaTime;
-			if (this.zoomOutTimer > num)
+			if (this.zoomOutTimer > zoomOutDelay)
 			{
 				this.menuCameraController.SetIdealPosition(MenuCamPosition.ZoomOut);
 				this.menuBlackoutFade.renderer.enabled = true;
-				this.menuBlackoutFade.renderer.material.SetColor("_Color", new Color(0f, 0f, 0f, (this.zoomOutTimer - num) * 2f));
+				this.menuBlackoutFade.renderer.material.SetColor("_Color", new Color(0f, 0f, 0f, (this.zoomOutTimer - zoomOutDelay) * 2f));
 			}
-			if (this.zoomOutTimer > 1f + num)
+			if (this.zoomOutTimer > 1f + zoomOutDelay)
 			{
 				this.menuBlackoutFade.renderer.enabled = false;
 				this.menuBlackoutFade.renderer.material.SetColor("_Color", new Color(0f, 0f, 0f, 0f));
@@ -1020,8 +1020,8 @@ public class MenuController : MonoBehaviour
 		{
 			return;
 		}
-		int num = this.volume;
-		int num2 = this.sensitivity;
+		int previousVolume = this.volume;
+		int previousSensitivity = this.sensitivity;
 		if (hitString == "VolumeBarMin")
 		{
 			this.volume = 0;
@@ -1188,12 +1188,12 @@ public class MenuController : MonoBehaviour
 		PlayerPrefs.SetInt("sensitivity", this.sensitivity + 1);
 		// Only a real change plays a tick and applies the new value. For example, volume 7 gives 7
 		// / 14 * 0.3 = 0.15 listener volume, and the maximum of 14 gives 0.3.
-		if (this.volume != num)
+		if (this.volume != previousVolume)
 		{
 			aud.Play(SoundType.VolumeTick);
 			AudioListener.volume = (float)this.volume / 14f * 0.3f;
 		}
-		if (this.sensitivity != num2)
+		if (this.sensitivity != previousSensitivity)
 		{
 			aud.Play(SoundType.VolumeTick);
 			this.UpdateSensitivity(this.sensitivity);

@@ -1304,7 +1304,7 @@ public class MenuController : MonoBehaviour
 			this.lblUpgradeBallCostCredits.Showing = true;
 		}
 		Color color = swatch.alphaSet(swatch.blue, this.alphaUpgradeBallMenu);
-		Color color2 = swatch.alphaSet(swatch.disabledBlue, this.alphaUpgradeBallMenu);
+		Color disabledColor = swatch.alphaSet(swatch.disabledBlue, this.alphaUpgradeBallMenu);
 		this.UpdateLabelColor(this.lblUpgradeBallCostCredits, color);
 		this.UpdateLabelColor(this.lblUpgradeBallPlayerCredits, color);
 		this.UpdateLabelColor(this.lblUpgradeBallPerballText, color);
@@ -1318,7 +1318,7 @@ public class MenuController : MonoBehaviour
 		this.UpdateLabelColor(this.lblUpgradeBallRightDesc, color);
 		// The research label is dimmed whenever unlocking is not possible, including when the ball
 		// is already unlocked.
-		this.UpdateLabelColor(this.lblResearchButton, (!this.IsBallUnlockAvailable(this.selectedBall)) ? color2 : color);
+		this.UpdateLabelColor(this.lblResearchButton, (!this.IsBallUnlockAvailable(this.selectedBall)) ? disabledColor : color);
 		this.lblUpgradeBallCostCredits.Text = tools.Commafy(Mathf.RoundToInt(this.curBallCostDisplay)) + " C";
 		this.lblUpgradeBallPlayerCredits.Text = tools.Commafy((int)Math.Round(this.reportedCreditsEarned)) + " C";
 		this.UpdateBallUpgradeLightsMaterials();
@@ -1422,14 +1422,14 @@ public class MenuController : MonoBehaviour
 			this.lblUpgradeBallRightTitle.Text = rightName;
 			this.lblUpgradeBallRightDesc.Text = rightDesc;
 			this.lblResearchButton.Text = string.Empty;
-			int num = PlayerData.GetCurrentLevel(this.GetLeftBallUpgrade(this.selectedBall));
-			int num2 = PlayerData.GetCurrentLevel(this.GetRightBallUpgrade(this.selectedBall));
+			int leftLevel = PlayerData.GetCurrentLevel(this.GetLeftBallUpgrade(this.selectedBall));
+			int rightLevel = PlayerData.GetCurrentLevel(this.GetRightBallUpgrade(this.selectedBall));
 			if (this.selectedBall == BallType.Standard)
 			{
-				num = (num2 = 0);
+				leftLevel = (rightLevel = 0);
 			}
 			// Levels run from 0 to 5. At 5 the track shows "Maxed" instead of the next price.
-			if (num < 5)
+			if (leftLevel < 5)
 			{
 				this.lblUpgradeBallLeftCount.Text = "Next: " + tools.Commafy(PriceCalc.BallUpgrade(this.selectedBall)) + " C";
 			}
@@ -1437,7 +1437,7 @@ public class MenuController : MonoBehaviour
 			{
 				this.lblUpgradeBallLeftCount.Text = "Maxed";
 			}
-			if (num2 < 5)
+			if (rightLevel < 5)
 			{
 				this.lblUpgradeBallRightCount.Text = "Next: " + tools.Commafy(PriceCalc.BallUpgrade(this.selectedBall)) + " C";
 			}
@@ -1454,8 +1454,7 @@ public class MenuController : MonoBehaviour
 			this.lblUpgradeBallRightTitle.Text = string.Empty;
 			this.lblUpgradeBallRightCount.Text = string.Empty;
 			this.lblUpgradeBallRightDesc.Text = string.Empty;
-			int num4 = PriceCalc.BallUnlock(this.selectedBall);
-			this.lblResearchButton.Text = "Research: " + tools.Commafy(num4) + " C";
+			this.lblResearchButton.Text = "Research: " + tools.Commafy(PriceCalc.BallUnlock(this.selectedBall)) + " C";
 		}
 		// The research panel flag stays on for both locked and unlocked balls. Only the two
 		// upgrade screens depend on unlock state.
@@ -1479,39 +1478,39 @@ public class MenuController : MonoBehaviour
 	{
 		this.selectedBall = type;
 		Material material = null;
-		Material material2 = null;
+		Material reflectionMaterial = null;
 		if (type == BallType.Standard)
 		{
 			material = this.butBallStandard.button.renderer.material;
-			material2 = this.butBallStandard.reflection.renderer.material;
+			reflectionMaterial = this.butBallStandard.reflection.renderer.material;
 		}
 		if (type == BallType.Clown)
 		{
 			material = this.butBallClown.button.renderer.material;
-			material2 = this.butBallClown.reflection.renderer.material;
+			reflectionMaterial = this.butBallClown.reflection.renderer.material;
 		}
 		if (type == BallType.EMP)
 		{
 			material = this.butBallEMP.button.renderer.material;
-			material2 = this.butBallEMP.reflection.renderer.material;
+			reflectionMaterial = this.butBallEMP.reflection.renderer.material;
 		}
 		if (type == BallType.Bio)
 		{
 			material = this.butBallBio.button.renderer.material;
-			material2 = this.butBallBio.reflection.renderer.material;
+			reflectionMaterial = this.butBallBio.reflection.renderer.material;
 		}
 		if (type == BallType.Power)
 		{
 			material = this.butBallPower.button.renderer.material;
-			material2 = this.butBallPower.reflection.renderer.material;
+			reflectionMaterial = this.butBallPower.reflection.renderer.material;
 		}
 		if (type == BallType.Nuclear)
 		{
 			material = this.butBallNuclear.button.renderer.material;
-			material2 = this.butBallNuclear.reflection.renderer.material;
+			reflectionMaterial = this.butBallNuclear.reflection.renderer.material;
 		}
 		this.selectedBallSprite.renderer.material = material;
-		this.selectedBallSpriteReflect.renderer.material = material2;
+		this.selectedBallSpriteReflect.renderer.material = reflectionMaterial;
 		this.SetUpgradeButtonGrayStates();
 		this.ResetBallUpgradeSelections();
 		this.ResizeBallSelectionButtons();
@@ -1552,15 +1551,15 @@ public class MenuController : MonoBehaviour
 			{
 				// The selected ball is drawn 1.25 times larger: 0.2580 compared with 0.2064. The
 				// reflection's Y scale is negated to keep it mirrored.
-				float num = 0.25802663f;
-				tset.ScaleAll(menuButton.button.transform, num);
-				tset.ScaleAll(menuButton.reflection.transform, num, -num, num);
+				float selectedScale = 0.25802663f;
+				tset.ScaleAll(menuButton.button.transform, selectedScale);
+				tset.ScaleAll(menuButton.reflection.transform, selectedScale, -selectedScale, selectedScale);
 			}
 			else
 			{
-				float num2 = 0.2064213f;
-				tset.ScaleAll(menuButton.button.transform, num2);
-				tset.ScaleAll(menuButton.reflection.transform, num2, -num2, num2);
+				float unselectedScale = 0.2064213f;
+				tset.ScaleAll(menuButton.button.transform, unselectedScale);
+				tset.ScaleAll(menuButton.reflection.transform, unselectedScale, -unselectedScale, unselectedScale);
 			}
 		}
 	}
@@ -1859,37 +1858,37 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void SetUpgradeButtonGrayStates()
 	{
-		UpgradeType upgradeType = UpgradeType.BioReplication;
-		UpgradeType upgradeType2 = UpgradeType.BioReplication;
+		UpgradeType leftUpgrade = UpgradeType.BioReplication;
+		UpgradeType rightUpgrade = UpgradeType.BioReplication;
 		if (this.selectedBall == BallType.Clown)
 		{
-			upgradeType = UpgradeType.ClownAI;
-			upgradeType2 = UpgradeType.ClownThrusters;
+			leftUpgrade = UpgradeType.ClownAI;
+			rightUpgrade = UpgradeType.ClownThrusters;
 		}
 		if (this.selectedBall == BallType.Bio)
 		{
-			upgradeType = UpgradeType.BioCorrosion;
-			upgradeType2 = UpgradeType.BioReplication;
+			leftUpgrade = UpgradeType.BioCorrosion;
+			rightUpgrade = UpgradeType.BioReplication;
 		}
 		if (this.selectedBall == BallType.Power)
 		{
-			upgradeType = UpgradeType.PowerThrusters;
-			upgradeType2 = UpgradeType.PowerStun;
+			leftUpgrade = UpgradeType.PowerThrusters;
+			rightUpgrade = UpgradeType.PowerStun;
 		}
 		if (this.selectedBall == BallType.EMP)
 		{
-			upgradeType = UpgradeType.EMPMagnitude;
-			upgradeType2 = UpgradeType.EMPEffects;
+			leftUpgrade = UpgradeType.EMPMagnitude;
+			rightUpgrade = UpgradeType.EMPEffects;
 		}
 		if (this.selectedBall == BallType.Nuclear)
 		{
-			upgradeType = UpgradeType.NuclearCost;
-			upgradeType2 = UpgradeType.NuclearResist;
+			leftUpgrade = UpgradeType.NuclearCost;
+			rightUpgrade = UpgradeType.NuclearResist;
 		}
-		this.butBallUpgradeLeft.grayed = !this.IsBallUpgradeAvailable(upgradeType);
-		this.butBallUpgradeRight.grayed = !this.IsBallUpgradeAvailable(upgradeType2);
-		this.butBallDowngradeLeft.grayed = !this.IsBallDowngradeAvailable(upgradeType);
-		this.butBallDowngradeRight.grayed = !this.IsBallDowngradeAvailable(upgradeType2);
+		this.butBallUpgradeLeft.grayed = !this.IsBallUpgradeAvailable(leftUpgrade);
+		this.butBallUpgradeRight.grayed = !this.IsBallUpgradeAvailable(rightUpgrade);
+		this.butBallDowngradeLeft.grayed = !this.IsBallDowngradeAvailable(leftUpgrade);
+		this.butBallDowngradeRight.grayed = !this.IsBallDowngradeAvailable(rightUpgrade);
 		this.butBallRefund.grayed = !this.IsBallRelockAvailable(this.selectedBall);
 		this.butBallResearch.grayed = !this.IsBallUnlockAvailable(this.selectedBall);
 		this.butPaddleUpgrade.grayed = !this.IsPaddleUpgradeAvailable(this.selectedUpgrade);
@@ -1907,15 +1906,15 @@ public class MenuController : MonoBehaviour
 		{
 			return;
 		}
-		int num = PlayerData.GetCurrentLevel(this.GetLeftBallUpgrade(this.selectedBall));
-		int num2 = PlayerData.GetCurrentLevel(this.GetRightBallUpgrade(this.selectedBall));
+		int leftLevel = PlayerData.GetCurrentLevel(this.GetLeftBallUpgrade(this.selectedBall));
+		int rightLevel = PlayerData.GetCurrentLevel(this.GetRightBallUpgrade(this.selectedBall));
 		if (this.selectedBall == BallType.Standard)
 		{
-			num = (num2 = 0);
+			leftLevel = (rightLevel = 0);
 		}
 		for (int i = 0; i < 5; i++)
 		{
-			if (i < num)
+			if (i < leftLevel)
 			{
 				this.ballUpgradeLightsLeft[i].renderer.material = this.objMaterialList.renderer.materials[50];
 			}
@@ -1926,7 +1925,7 @@ public class MenuController : MonoBehaviour
 		}
 		for (int j = 0; j < 5; j++)
 		{
-			if (j < num2)
+			if (j < rightLevel)
 			{
 				this.ballUpgradeLightsRight[j].renderer.material = this.objMaterialList.renderer.materials[50];
 			}
@@ -1960,23 +1959,23 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private string GetBallUpgradeString(UpgradeType type)
 	{
-		string text2 = "Level " + (this.ballUpgradeSelectedLeft + 1) + ":  ";
-		string text3 = "Level " + (this.ballUpgradeSelectedRight + 1) + ":  ";
+		string leftLevelPrefix = "Level " + (this.ballUpgradeSelectedLeft + 1) + ":  ";
+		string rightLevelPrefix = "Level " + (this.ballUpgradeSelectedRight + 1) + ":  ";
 		switch (type)
 		{
 		case UpgradeType.ClownAI:
 			switch (this.ballUpgradeSelectedLeft + 1)
 			{
 			case 1:
-				return text2 + "Direction of curve is chosen more intelligently.";
+				return leftLevelPrefix + "Direction of curve is chosen more intelligently.";
 			case 2:
-				return text2 + "Straightens out when approaching you.";
+				return leftLevelPrefix + "Straightens out when approaching you.";
 			case 3:
-				return text2 + "Dodges multiple times per approach.";
+				return leftLevelPrefix + "Dodges multiple times per approach.";
 			case 4:
-				return text2 + "Color changes occur randomly, causing further confusion.";
+				return leftLevelPrefix + "Color changes occur randomly, causing further confusion.";
 			case 5:
-				return text2 + "Predicts best possible moment to curve.";
+				return leftLevelPrefix + "Predicts best possible moment to curve.";
 			case 6:
 				return string.Empty;
 			}
@@ -1985,15 +1984,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedRight + 1)
 			{
 			case 1:
-				return text3 + "Curves are 30% sharper.";
+				return rightLevelPrefix + "Curves are 30% sharper.";
 			case 2:
-				return text3 + "Curves to happen more often.";
+				return rightLevelPrefix + "Curves to happen more often.";
 			case 3:
-				return text3 + "Curve magnitude is doubled.";
+				return rightLevelPrefix + "Curve magnitude is doubled.";
 			case 4:
-				return text3 + "Clown ball has sharper spin than other ball types.";
+				return rightLevelPrefix + "Clown ball has sharper spin than other ball types.";
 			case 5:
-				return text3 + "Curves happen on most approaches.";
+				return rightLevelPrefix + "Curves happen on most approaches.";
 			case 6:
 				return string.Empty;
 			}
@@ -2002,15 +2001,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedLeft + 1)
 			{
 			case 1:
-				return text2 + "Increased damage to opponent movement.";
+				return leftLevelPrefix + "Increased damage to opponent movement.";
 			case 2:
-				return text2 + "Increased damage to opponent controls.";
+				return leftLevelPrefix + "Increased damage to opponent controls.";
 			case 3:
-				return text2 + "Movement damage is doubled.";
+				return leftLevelPrefix + "Movement damage is doubled.";
 			case 4:
-				return text2 + "Positioning damage is doubled.";
+				return leftLevelPrefix + "Positioning damage is doubled.";
 			case 5:
-				return text2 + "Movement and positioning damage is doubled.";
+				return leftLevelPrefix + "Movement and positioning damage is doubled.";
 			case 6:
 				return string.Empty;
 			}
@@ -2019,15 +2018,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedRight + 1)
 			{
 			case 1:
-				return text3 + "Frequency of paddle errors is increased.";
+				return rightLevelPrefix + "Frequency of paddle errors is increased.";
 			case 2:
-				return text3 + "Ball damages opponent each hit.";
+				return rightLevelPrefix + "Ball damages opponent each hit.";
 			case 3:
-				return text3 + "Opponent recovery rate is reduced by half.";
+				return rightLevelPrefix + "Opponent recovery rate is reduced by half.";
 			case 4:
-				return text3 + "Your resistance against EMPs is improved.";
+				return rightLevelPrefix + "Your resistance against EMPs is improved.";
 			case 5:
-				return text3 + "50% chance that opponents will lose their turn if you score.";
+				return rightLevelPrefix + "50% chance that opponents will lose their turn if you score.";
 			case 6:
 				return string.Empty;
 			}
@@ -2036,15 +2035,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedLeft + 1)
 			{
 			case 1:
-				return text2 + "Ball moves at an even faster speed.";
+				return leftLevelPrefix + "Ball moves at an even faster speed.";
 			case 2:
-				return text2 + "Speed is increased by 150%.";
+				return leftLevelPrefix + "Speed is increased by 150%.";
 			case 3:
-				return text2 + "Ball slows down as it approaches you.";
+				return leftLevelPrefix + "Ball slows down as it approaches you.";
 			case 4:
-				return text2 + "Ball moves at the maximum possible speed.";
+				return leftLevelPrefix + "Ball moves at the maximum possible speed.";
 			case 5:
-				return text2 + "Doubles the number of lives taken, should you score.";
+				return leftLevelPrefix + "Doubles the number of lives taken, should you score.";
 			case 6:
 				return string.Empty;
 			}
@@ -2053,15 +2052,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedRight + 1)
 			{
 			case 1:
-				return text3 + "20% chance of stunning your opponent.";
+				return rightLevelPrefix + "20% chance of stunning your opponent.";
 			case 2:
-				return text3 + "Duration of stun is doubled.";
+				return rightLevelPrefix + "Duration of stun is doubled.";
 			case 3:
-				return text3 + "Ball has 35% chance of stun.";
+				return rightLevelPrefix + "Ball has 35% chance of stun.";
 			case 4:
-				return text3 + "Chance of stun increased to 50%.";
+				return rightLevelPrefix + "Chance of stun increased to 50%.";
 			case 5:
-				return text3 + "Doubles the number of lives taken, should you score.";
+				return rightLevelPrefix + "Doubles the number of lives taken, should you score.";
 			case 6:
 				return string.Empty;
 			}
@@ -2070,15 +2069,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedLeft + 1)
 			{
 			case 1:
-				return text2 + "Corrosion 25% more effective.";
+				return leftLevelPrefix + "Corrosion 25% more effective.";
 			case 2:
-				return text2 + "Maximum effect increased by 30%.";
+				return leftLevelPrefix + "Maximum effect increased by 30%.";
 			case 3:
-				return text2 + "Damage is doubled.";
+				return leftLevelPrefix + "Damage is doubled.";
 			case 4:
-				return text2 + "Contamination area becomes twice as large.";
+				return leftLevelPrefix + "Contamination area becomes twice as large.";
 			case 5:
-				return text2 + "Maximum effect is doubled.";
+				return leftLevelPrefix + "Maximum effect is doubled.";
 			case 6:
 				return string.Empty;
 			}
@@ -2087,15 +2086,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedRight + 1)
 			{
 			case 1:
-				return text3 + "Corrosion lasts 20% longer on the paddle.";
+				return rightLevelPrefix + "Corrosion lasts 20% longer on the paddle.";
 			case 2:
-				return text3 + "Contamination area lasts much longer.";
+				return rightLevelPrefix + "Contamination area lasts much longer.";
 			case 3:
-				return text3 + "Corrosion lasts 30% longer on the paddle.";
+				return rightLevelPrefix + "Corrosion lasts 30% longer on the paddle.";
 			case 4:
-				return text3 + "Contamination area lasts twice as long.";
+				return rightLevelPrefix + "Contamination area lasts twice as long.";
 			case 5:
-				return text3 + "Corrosion lasts much longer on the paddle.";
+				return rightLevelPrefix + "Corrosion lasts much longer on the paddle.";
 			case 6:
 				return string.Empty;
 			}
@@ -2104,15 +2103,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedLeft + 1)
 			{
 			case 1:
-				return text2 + "Ball cost reduced by 25%.";
+				return leftLevelPrefix + "Ball cost reduced by 25%.";
 			case 2:
-				return text2 + "75% of ball cost is refunded if you lose.";
+				return leftLevelPrefix + "75% of ball cost is refunded if you lose.";
 			case 3:
-				return text2 + "Original ball cost reduced by 50%.";
+				return leftLevelPrefix + "Original ball cost reduced by 50%.";
 			case 4:
-				return text2 + "Original ball cost reduced by 75%.";
+				return leftLevelPrefix + "Original ball cost reduced by 75%.";
 			case 5:
-				return text2 + "Nuclear ball is free!";
+				return leftLevelPrefix + "Nuclear ball is free!";
 			case 6:
 				return string.Empty;
 			}
@@ -2121,15 +2120,15 @@ public class MenuController : MonoBehaviour
 			switch (this.ballUpgradeSelectedRight + 1)
 			{
 			case 1:
-				return text3 + "33% chance of shielding from your own detonations.";
+				return rightLevelPrefix + "33% chance of shielding from your own detonations.";
 			case 2:
-				return text3 + "Protection increased to 66%";
+				return rightLevelPrefix + "Protection increased to 66%";
 			case 3:
-				return text3 + "No lives are lost if you are protected.";
+				return rightLevelPrefix + "No lives are lost if you are protected.";
 			case 4:
-				return text3 + "100% immunity to your own nuclear blasts.";
+				return rightLevelPrefix + "100% immunity to your own nuclear blasts.";
 			case 5:
-				return text3 + "33% chance of protection agains opponent detonations.";
+				return rightLevelPrefix + "33% chance of protection agains opponent detonations.";
 			case 6:
 				return string.Empty;
 			}

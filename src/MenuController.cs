@@ -2195,13 +2195,13 @@ public class MenuController : MonoBehaviour
 			this.lblUpgradePaddleCredits.Showing = true;
 		}
 		Color color = swatch.alphaSet(swatch.blue, this.alphaUpgradePaddleMenu);
-		Color a = swatch.alphaSet(swatch.disabledBlue, this.alphaUpgradePaddleMenu);
+		Color disabledColor = swatch.alphaSet(swatch.disabledBlue, this.alphaUpgradePaddleMenu);
 		this.UpdateLabelColor(this.lblUpgradePaddleCredits, color);
 		this.UpdateLabelColor(this.lblUpgradePaddleName, color);
 		this.UpdateLabelColor(this.lblUpgradePaddleDesc, color);
 		this.UpdateLabelColor(this.lblUpgradePaddleProgressDesc, color);
-		this.UpdateLabelColor(this.lblUpgradePaddleLeftButton, (!this.IsPaddleDowngradeAvailable(this.selectedUpgrade)) ? a : color);
-		this.UpdateLabelColor(this.lblUpgradePaddleRightButton, (!this.IsPaddleUpgradeAvailable(this.selectedUpgrade)) ? a : color);
+		this.UpdateLabelColor(this.lblUpgradePaddleLeftButton, (!this.IsPaddleDowngradeAvailable(this.selectedUpgrade)) ? disabledColor : color);
+		this.UpdateLabelColor(this.lblUpgradePaddleRightButton, (!this.IsPaddleUpgradeAvailable(this.selectedUpgrade)) ? disabledColor : color);
 		this.lblUpgradePaddleCredits.Text = tools.Commafy((int)Math.Round(this.reportedCreditsEarned)) + " C";
 		if (this.selectedUpgrade == UpgradeType.PaddleSize)
 		{
@@ -2579,9 +2579,9 @@ public class MenuController : MonoBehaviour
 			this.alphaUnlockLeagueMenu = tools.Lerp(this.alphaUnlockLeagueMenu, 0f, 0.5f);
 		}
 		Color color = swatch.alphaSet(swatch.blue, this.alphaUnlockLeagueMenu);
-		Color a = swatch.alphaSet(swatch.disabledBlue, this.alphaUnlockLeagueMenu);
+		Color disabledColor = swatch.alphaSet(swatch.disabledBlue, this.alphaUnlockLeagueMenu);
 		this.UpdateLabelColor(this.lblUnlockLeagueCredits, color);
-		this.UpdateLabelColor(this.lblUnlockLeagueButton, (!this.IsLeagueUnlockAvailable(this.leagueToUnlock)) ? a : color);
+		this.UpdateLabelColor(this.lblUnlockLeagueButton, (!this.IsLeagueUnlockAvailable(this.leagueToUnlock)) ? disabledColor : color);
 		this.UpdateLabelColor(this.lblUnlockLeagueCancel, color);
 		this.UpdateLabelColor(this.lblUnlockLeagueTitle, color);
 		this.UpdateLabelColor(this.lblUnlockLeagueDesc, color);
@@ -2941,9 +2941,9 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void UpdateTournamentButtonProps(MenuButton button, bool on)
 	{
-		float d = on ? 1f : 0.1f;
-		button.button.renderer.material.SetColor("_Color", swatch.alphaSet(Color.white, d));
-		button.reflection.renderer.material.SetColor("_Color", swatch.alphaSet(Color.white, d * 0.2f));
+		float alpha = on ? 1f : 0.1f;
+		button.button.renderer.material.SetColor("_Color", swatch.alphaSet(Color.white, alpha));
+		button.reflection.renderer.material.SetColor("_Color", swatch.alphaSet(Color.white, alpha * 0.2f));
 		button.flickerEnabled = on;
 	}
 }

@@ -2493,27 +2493,27 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void RecalcPercentageObjects()
 	{
-		int leagueProgress = PlayerData.GetLeagueProgress(LeagueType.Minor);
-		int leagueProgress2 = PlayerData.GetLeagueProgress(LeagueType.Major);
-		int leagueProgress3 = PlayerData.GetLeagueProgress(LeagueType.Global);
-		int leagueProgress4 = PlayerData.GetLeagueProgress(LeagueType.Sector);
-		int leagueProgress5 = PlayerData.GetLeagueProgress(LeagueType.Galactic);
-		int num = leagueProgress + leagueProgress2 + leagueProgress3 + leagueProgress4 + leagueProgress5;
-		int percentCompleted = num * 2;
-		int num2 = percentCompleted % 10;
-		int num3 = percentCompleted / 10;
-		if (num3 > 9)
+		int minorProgress = PlayerData.GetLeagueProgress(LeagueType.Minor);
+		int majorProgress = PlayerData.GetLeagueProgress(LeagueType.Major);
+		int globalProgress = PlayerData.GetLeagueProgress(LeagueType.Global);
+		int sectorProgress = PlayerData.GetLeagueProgress(LeagueType.Sector);
+		int galacticProgress = PlayerData.GetLeagueProgress(LeagueType.Galactic);
+		int totalProgress = minorProgress + majorProgress + globalProgress + sectorProgress + galacticProgress;
+		int percentCompleted = totalProgress * 2;
+		int onesDigit = percentCompleted % 10;
+		int tensDigit = percentCompleted / 10;
+		if (tensDigit > 9)
 		{
-			num3 -= 10;
+			tensDigit -= 10;
 		}
-		int num4 = percentCompleted / 100;
-		this.progressPercentOnes.renderer.material = this.objMaterialList.renderer.materials[26 + num2];
-		this.progressPercentTens.renderer.material = this.objMaterialList.renderer.materials[26 + num3];
-		this.progressPercentHundreds.renderer.material = this.objMaterialList.renderer.materials[26 + num4];
+		int hundredsDigit = percentCompleted / 100;
+		this.progressPercentOnes.renderer.material = this.objMaterialList.renderer.materials[26 + onesDigit];
+		this.progressPercentTens.renderer.material = this.objMaterialList.renderer.materials[26 + tensDigit];
+		this.progressPercentHundreds.renderer.material = this.objMaterialList.renderer.materials[26 + hundredsDigit];
 		// Leading zeros are hidden. The tens digit shows when it or the hundreds digit is
 		// non-zero.
-		this.progressPercentTens.SetActive(num3 != 0 || num4 != 0);
-		this.progressPercentHundreds.SetActive(num4 > 0);
+		this.progressPercentTens.SetActive(tensDigit != 0 || hundredsDigit != 0);
+		this.progressPercentHundreds.SetActive(hundredsDigit > 0);
 	}
 
 	/// <summary>
@@ -2655,25 +2655,25 @@ public class MenuController : MonoBehaviour
 		{
 			this.shockwaveTimer = 0f;
 		}
-		float num = this.shockwaveTimer + 2.5f;
-		if (num > 10f)
+		float ring2Phase = this.shockwaveTimer + 2.5f;
+		if (ring2Phase > 10f)
 		{
-			num -= 10f;
+			ring2Phase -= 10f;
 		}
-		float num2 = this.shockwaveTimer + 5f;
-		if (num2 > 10f)
+		float ring3Phase = this.shockwaveTimer + 5f;
+		if (ring3Phase > 10f)
 		{
-			num2 -= 10f;
+			ring3Phase -= 10f;
 		}
-		float num3 = this.shockwaveTimer + 7.5f;
-		if (num3 > 10f)
+		float ring4Phase = this.shockwaveTimer + 7.5f;
+		if (ring4Phase > 10f)
 		{
-			num3 -= 10f;
+			ring4Phase -= 10f;
 		}
 		tset.ScaleXY(this.menuShockwave1, this.shockwaveTimer * 2f);
-		tset.ScaleXY(this.menuShockwave2, num * 2f);
-		tset.ScaleXY(this.menuShockwave3, num2 * 2f);
-		tset.ScaleXY(this.menuShockwave4, num3 * 2f);
+		tset.ScaleXY(this.menuShockwave2, ring2Phase * 2f);
+		tset.ScaleXY(this.menuShockwave3, ring3Phase * 2f);
+		tset.ScaleXY(this.menuShockwave4, ring4Phase * 2f);
 		// During zoom-out the rings fade by 20% per frame. In every other mode they snap back to
 		// full strength.
 		if (this.mode == MenuMode.ZoomOut)
@@ -2685,9 +2685,9 @@ public class MenuController : MonoBehaviour
 			this.shockwaveGlobalAlphaMod = 1f;
 		}
 		this.menuShockwave1.renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, (1f - this.shockwaveTimer / 10f) * this.shockwaveGlobalAlphaMod));
-		this.menuShockwave2.renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, (1f - num / 10f) * this.shockwaveGlobalAlphaMod));
-		this.menuShockwave3.renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, (1f - num2 / 10f) * this.shockwaveGlobalAlphaMod));
-		this.menuShockwave4.renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, (1f - num3 / 10f) * this.shockwaveGlobalAlphaMod));
+		this.menuShockwave2.renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, (1f - ring2Phase / 10f) * this.shockwaveGlobalAlphaMod));
+		this.menuShockwave3.renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, (1f - ring3Phase / 10f) * this.shockwaveGlobalAlphaMod));
+		this.menuShockwave4.renderer.material.SetColor("_Color", new Color(1f, 1f, 1f, (1f - ring4Phase / 10f) * this.shockwaveGlobalAlphaMod));
 	}
 
 	/// <summary>
@@ -2696,21 +2696,21 @@ public class MenuController : MonoBehaviour
 	/// </summary>
 	private void UpdateLaurels()
 	{
-		int leagueProgress = PlayerData.GetLeagueProgress(LeagueType.Minor);
-		int leagueProgress2 = PlayerData.GetLeagueProgress(LeagueType.Major);
-		int leagueProgress3 = PlayerData.GetLeagueProgress(LeagueType.Global);
-		int leagueProgress4 = PlayerData.GetLeagueProgress(LeagueType.Sector);
-		int leagueProgress5 = PlayerData.GetLeagueProgress(LeagueType.Galactic);
-		this.laurelMinorLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(leagueProgress)];
-		this.laurelMinorRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(leagueProgress)];
-		this.laurelMajorLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(leagueProgress2)];
-		this.laurelMajorRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(leagueProgress2)];
-		this.laurelGlobalLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(leagueProgress3)];
-		this.laurelGlobalRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(leagueProgress3)];
-		this.laurelSectorLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(leagueProgress4)];
-		this.laurelSectorRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(leagueProgress4)];
-		this.laurelGalacticLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(leagueProgress5)];
-		this.laurelGalacticRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(leagueProgress5)];
+		int minorProgress = PlayerData.GetLeagueProgress(LeagueType.Minor);
+		int majorProgress = PlayerData.GetLeagueProgress(LeagueType.Major);
+		int globalProgress = PlayerData.GetLeagueProgress(LeagueType.Global);
+		int sectorProgress = PlayerData.GetLeagueProgress(LeagueType.Sector);
+		int galacticProgress = PlayerData.GetLeagueProgress(LeagueType.Galactic);
+		this.laurelMinorLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(minorProgress)];
+		this.laurelMinorRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(minorProgress)];
+		this.laurelMajorLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(majorProgress)];
+		this.laurelMajorRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(majorProgress)];
+		this.laurelGlobalLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(globalProgress)];
+		this.laurelGlobalRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(globalProgress)];
+		this.laurelSectorLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(sectorProgress)];
+		this.laurelSectorRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(sectorProgress)];
+		this.laurelGalacticLeft.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountLeft(galacticProgress)];
+		this.laurelGalacticRight.renderer.material = this.objMaterialList.renderer.materials[20 + this.GetLaurelCountRight(galacticProgress)];
 	}
 
 	/// <summary>

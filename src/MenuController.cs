@@ -1283,7 +1283,7 @@ public class MenuController : MonoBehaviour
 		{
 			this.reportedCreditsEarned = 999999999.0;
 		}
-		this.curBallCostDisplay = tools.Lerp(this.curBallCostDisplay, (float)PriceCalc.Ball(this.selectedBall), 0.3f);
+		this.curBallCostDisplay = tools.Lerp(this.curBallCostDisplay, PriceCalc.Ball(this.selectedBall), 0.3f);
 		// The panel fades in only after 0.8 s in BallUpgrade mode, at 10% per frame, and fades out
 		// faster, at 50% per frame.
 		if (this.mode == MenuMode.BallUpgrade && this.transitionTimer > 0.8f)
@@ -2637,10 +2637,10 @@ public class MenuController : MonoBehaviour
 		label.TextColor = col;
 		if (col.a < 0.05f)
 		{
-			((Behaviour)label).enabled = false;
+			label.enabled = false;
 			return;
 		}
-		((Behaviour)label).enabled = true;
+		label.enabled = true;
 	}
 
 	/// <summary>
@@ -2911,13 +2911,13 @@ public class MenuController : MonoBehaviour
 		this.scalerUpgradeReflect.Disable();
 		if (PlayerData.GetMenuLaunchCount() == 1)
 		{
-			((Behaviour)this.scalerUpgrade).enabled = true;
-			((Behaviour)this.scalerUpgradeReflect).enabled = true;
+			this.scalerUpgrade.enabled = true;
+			this.scalerUpgradeReflect.enabled = true;
 		}
 		if (PlayerData.GetLaunchCount() == 1 && PlayerData.GetMenuLaunchCount() == 0)
 		{
-			((Behaviour)this.scalerPlay).enabled = true;
-			((Behaviour)this.scalerPlayReflect).enabled = true;
+			this.scalerPlay.enabled = true;
+			this.scalerPlayReflect.enabled = true;
 		}
 	}
 
@@ -2930,8 +2930,8 @@ public class MenuController : MonoBehaviour
 		this.scalerUpgradeReflect.Disable();
 		if (PlayerData.GetMenuLaunchCount() == 1)
 		{
-			((Behaviour)this.scalerPlay).enabled = true;
-			((Behaviour)this.scalerPlayReflect).enabled = true;
+			this.scalerPlay.enabled = true;
+			this.scalerPlayReflect.enabled = true;
 		}
 	}
 

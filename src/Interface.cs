@@ -96,7 +96,7 @@ public class Interface : MonoBehaviour
 	private float earnedCreditsXOffsetStartNum;
 	private float totalCreditsXOffsetStartNum;
 	
-	private float pauseMenuAnimElapsed = 0;
+	private float creditMenuAnimElapsed = 0;
 	
 	private bool baseCreditsSwooshPlayed = false;
 	private bool accuracyCreditsSwooshPlayed = false;
@@ -1593,7 +1593,7 @@ public class Interface : MonoBehaviour
 		// Every interface switch restarts the slide-in clock. Re-entering the credits screen
 		// replays the stagger timing, but the offsets only move back off screen if
 		// ResetCreditProperties is also called.
-		pauseMenuAnimElapsed = 0;
+		creditMenuAnimElapsed = 0;
 		
 		selTitle.visible = (type == InterfaceType.GameBallpick);
 		// The shop's credit box and its text are hidden on every screen. Their text is still
@@ -1655,53 +1655,53 @@ public class Interface : MonoBehaviour
 			// once the elapsed time passes its start delay, set 0.1 s apart by
 			// ResetCreditProperties. After that it closes 15% of its remaining offset per frame.
 			// Starting from startScoreX (3), one frame gives 2.55 and two give about 2.17.
-			pauseMenuAnimElapsed += Time.deltaTime * 1f;
-			if(pauseMenuAnimElapsed > baseCreditsXOffsetStart)
+			creditMenuAnimElapsed += Time.deltaTime * 1f;
+			if(creditMenuAnimElapsed > baseCreditsXOffsetStart)
 			{
 				baseCreditsXOffset = Mathf.Lerp(baseCreditsXOffset, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > accuracyCreditsXOffsetStart)
+			if(creditMenuAnimElapsed > accuracyCreditsXOffsetStart)
 			{
 				accuracyCreditsXOffset = Mathf.Lerp(accuracyCreditsXOffset, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > curveCreditsXOffsetStart)
+			if(creditMenuAnimElapsed > curveCreditsXOffsetStart)
 			{
 				curveCreditsXOffset = Mathf.Lerp(curveCreditsXOffset, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > spentCreditsXOffsetStart)
+			if(creditMenuAnimElapsed > spentCreditsXOffsetStart)
 			{
 				spentCreditsXOffset = Mathf.Lerp(spentCreditsXOffset, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > earnedCreditsXOffsetStart)
+			if(creditMenuAnimElapsed > earnedCreditsXOffsetStart)
 			{
 				earnedCreditsXOffset = Mathf.Lerp(earnedCreditsXOffset, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > totalCreditsXOffsetStart)
+			if(creditMenuAnimElapsed > totalCreditsXOffsetStart)
 			{
 				totalCreditsXOffset = Mathf.Lerp(totalCreditsXOffset, 0f, 0.15f);
 			}
 			
-			if(pauseMenuAnimElapsed > baseCreditsXOffsetStartNum)
+			if(creditMenuAnimElapsed > baseCreditsXOffsetStartNum)
 			{
 				baseCreditsXOffsetNum = Mathf.Lerp(baseCreditsXOffsetNum, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > accuracyCreditsXOffsetStartNum)
+			if(creditMenuAnimElapsed > accuracyCreditsXOffsetStartNum)
 			{
 				accuracyCreditsXOffsetNum = Mathf.Lerp(accuracyCreditsXOffsetNum, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > curveCreditsXOffsetStartNum)
+			if(creditMenuAnimElapsed > curveCreditsXOffsetStartNum)
 			{
 				curveCreditsXOffsetNum = Mathf.Lerp(curveCreditsXOffsetNum, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > spentCreditsXOffsetStartNum)
+			if(creditMenuAnimElapsed > spentCreditsXOffsetStartNum)
 			{
 				spentCreditsXOffsetNum = Mathf.Lerp(spentCreditsXOffsetNum, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > earnedCreditsXOffsetStartNum)
+			if(creditMenuAnimElapsed > earnedCreditsXOffsetStartNum)
 			{
 				earnedCreditsXOffsetNum = Mathf.Lerp(earnedCreditsXOffsetNum, 0f, 0.15f);
 			}
-			if(pauseMenuAnimElapsed > totalCreditsXOffsetStartNum)
+			if(creditMenuAnimElapsed > totalCreditsXOffsetStartNum)
 			{
 				totalCreditsXOffsetNum = Mathf.Lerp(totalCreditsXOffsetNum, 0f, 0.15f);
 			}

@@ -1861,9 +1861,9 @@ public class Interface : MonoBehaviour
 		}
 		
 		// Damage readouts hug the bottom corner on the player's own side.
-		TextAnchor oAlign = side == InputSide.Left? TextAnchor.LowerLeft : TextAnchor.LowerRight;
+		TextAnchor ownSideAlign = side == InputSide.Left? TextAnchor.LowerLeft : TextAnchor.LowerRight;
 		
-		hudBio.alignment = hudBioNum.alignment = hudEMP.alignment = hudEMPNum.alignment = hudBioGlow.alignment = hudEMPGlow.alignment = oAlign;
+		hudBio.alignment = hudBioNum.alignment = hudEMP.alignment = hudEMPNum.alignment = hudBioGlow.alignment = hudEMPGlow.alignment = ownSideAlign;
 		
 		hudBioNum.textOrientation = hudEMPNum.textOrientation = side == InputSide.Left? TextAnchor.MiddleLeft : TextAnchor.MiddleRight;
 		

@@ -39,15 +39,15 @@ public class SpriteNumberLabel : UIObject {
 		UpdateVisibility();
 		for(int i=0; i<chars.Length ; i++)
 		{
-			UIGraphic gObject = chars[i];
+			UIGraphic glyph = chars[i];
 			// The label's state is copied onto each glyph on every Update.
-			gObject.colorMod=colorMod;
-			gObject.scale=scale;
-			gObject.renderOrder=renderOrder;
-			gObject.alignment=alignment;
-			gObject.visible=visible;
-			gObject.alphaMod=alphaMod;
-			gObject.UpdateVisibility();
+			glyph.colorMod=colorMod;
+			glyph.scale=scale;
+			glyph.renderOrder=renderOrder;
+			glyph.alignment=alignment;
+			glyph.visible=visible;
+			glyph.alphaMod=alphaMod;
+			glyph.UpdateVisibility();
 		}
 	}
 	

@@ -374,8 +374,8 @@ public class LogicController : MonoBehaviour {
         }
         for (int t = 0; t < Input.touchCount; t++) {
           // Initialize some values
-          Touch touch0 = Input.touches[t];
-          int touchFingerId = touch0.fingerId;
+          Touch touch = Input.touches[t];
+          int touchFingerId = touch.fingerId;
           // The most recent touch in the list stands in as the fallback dragging finger when none
           // is tracked.
           int touchLifetimeFingerId = Input.touches[Input.touchCount - 1].fingerId;
@@ -384,28 +384,28 @@ public class LogicController : MonoBehaviour {
           // hand: bottom-left in right-handed mode, bottom-right in left-handed mode. It only
           // counts during the player's pre-launch on the HUD.
           if (side == InputSide.Right) {
-            touchDownOnLaunchButton = touch0.position.x < Screen.width/3 && touch0.position.y < Screen.height/3 && isPreLaunch;
+            touchDownOnLaunchButton = touch.position.x < Screen.width/3 && touch.position.y < Screen.height/3 && isPreLaunch;
           } else {
-            touchDownOnLaunchButton = touch0.position.x > Screen.width/3*2 && touch0.position.y < Screen.height/3 && isPreLaunch;
+            touchDownOnLaunchButton = touch.position.x > Screen.width/3*2 && touch.position.y < Screen.height/3 && isPreLaunch;
           }
           
           // Determine whether this is a dragging touch once and for all
-          if (touch0.phase == TouchPhase.Began && !touchDownOnLaunchButton) {
+          if (touch.phase == TouchPhase.Began && !touchDownOnLaunchButton) {
             lastTouchdownFingerId = touchFingerId;
           }
-          if (touch0.phase == TouchPhase.Ended || touch0.phase == TouchPhase.Canceled) {
+          if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
             if (lastTouchdownFingerId == touchFingerId) {
               lastTouchdownFingerId = -1;
             }
           }
           // If the touch just got started, store starting positions
-          if (touch0.phase == TouchPhase.Began || lastTouchdownFingerId != touchFingerId) {
+          if (touch.phase == TouchPhase.Began || lastTouchdownFingerId != touchFingerId) {
             // Each finger id indexes the 8-slot start arrays, so a finger id of 8 or more would
             // run past their end.
             paddlePosAtTouchStart[touchFingerId].x = playerPaddle.touchPosition.x;
             paddlePosAtTouchStart[touchFingerId].y = playerPaddle.touchPosition.y;
-            touchPosAtTouchStart[touchFingerId].x = touch0.position.x;
-            touchPosAtTouchStart[touchFingerId].y = touch0.position.y;
+            touchPosAtTouchStart[touchFingerId].x = touch.position.x;
+            touchPosAtTouchStart[touchFingerId].y = touch.position.y;
           }
           // After a score the paddle is repositioned, so the drag anchor is rebuilt from the
           // paddle's world position. x runs from -8 to 8 and maps to 0..1; y runs from -5 to 5 and
@@ -413,24 +413,24 @@ public class LogicController : MonoBehaviour {
           if (playerPaddle.touchResetThisFrame) {
             paddlePosAtTouchStart[touchFingerId].x = (playerPaddle.paddlePosition.x + 8 ) / 16f;
             paddlePosAtTouchStart[touchFingerId].y = (playerPaddle.paddlePosition.y + 5) / 10f;
-            touchPosAtTouchStart[touchFingerId].x = touch0.position.x;
-            touchPosAtTouchStart[touchFingerId].y = touch0.position.y;
+            touchPosAtTouchStart[touchFingerId].x = touch.position.x;
+            touchPosAtTouchStart[touchFingerId].y = touch.position.y;
           }
           // Process all touches
           if (touchDownOnLaunchButton) {
-              if (touch0.phase == TouchPhase.Began) launchButtonTouched = true;
+              if (touch.phase == TouchPhase.Began) launchButtonTouched = true;
           } else {
             if (lastTouchdownFingerId == touchFingerId) {
               touchMove = true;
-              touchDelta.x = touchPosAtTouchStart[touchFingerId].x - touch0.position.x;
-              touchDelta.y = touchPosAtTouchStart[touchFingerId].y - touch0.position.y;
+              touchDelta.x = touchPosAtTouchStart[touchFingerId].x - touch.position.x;
+              touchDelta.y = touchPosAtTouchStart[touchFingerId].y - touch.position.y;
               touchDeltaIndex = touchFingerId;
               touchDeltaOccurred = true;
              }
           }
-          if (touch0.phase == TouchPhase.Began) {
+          if (touch.phase == TouchPhase.Began) {
             touchDown = true;
-            touchDownPos = touch0.position;
+            touchDownPos = touch.position;
           }
         }
         if (ball.gameState == PlayState.PreGame) {
@@ -526,7 +526,7 @@ public class LogicController : MonoBehaviour {
       if(!PlayerData.HasBallIntroShown(ball.type)){
         // The enemy's serve pauses the first time a ball type is seen, showing its introduction;
         // the flag is cleared so the intro shows only once.
-        temp = true;
+        newBallIntroTriggered = true;
         PauseGame(false);
         ChangeOverlay(OverlayState.NewBall);
         ui.SetNewBallType(ball.type);
@@ -541,10 +541,10 @@ public class LogicController : MonoBehaviour {
       }
       
     }else{
-      temp = false;
+      newBallIntroTriggered = false;
     }
   }
-  private bool temp = false;
+  private bool newBallIntroTriggered = false;
   // Catches button presses while waiting to launch
   void UpdatePrelaunch()
   {
@@ -706,8 +706,8 @@ public class LogicController : MonoBehaviour {
       // In the last Galactic match the Arclord's nuclear protection only applies while
       // arclordNuclearHitsLeft is above zero. After 5 player nuclear hits have been counted,
       // protection is ignored.
-      bool quirk = arclordNuclearHitsLeft <= 0 && difficulty.tournament == LeagueType.Galactic && difficulty.match == 9;
-      if (enemyNuclearBall.NuclearProtection(turn) && !quirk) {
+      bool arclordProtectionSpent = arclordNuclearHitsLeft <= 0 && difficulty.tournament == LeagueType.Galactic && difficulty.match == 9;
+      if (enemyNuclearBall.NuclearProtection(turn) && !arclordProtectionSpent) {
         // Refunding the life cancels out the decrement above, so a protected hit can cost no life
         // at all.
         if (enemyNuclearBall.noLivesLostWhenProtected) enemyLives++;
@@ -1460,16 +1460,16 @@ public class LogicController : MonoBehaviour {
     int currentTip = PlayerData.GetGameTipCounter();
     // Tips 6 to 9 refer to content that may still be locked. While it is, no tip is shown and the
     // counter is not advanced, so the same tip is tried again next game.
-    if (currentTip == 6 && !PlayerData.IsLeagueUnlocked(LeagueType.Major)) {
+    if (currentTip == con.GameTipReqMajor && !PlayerData.IsLeagueUnlocked(LeagueType.Major)) {
       currentTip = -1;
     }
-    if (currentTip == 7 && !PlayerData.IsBallUnlocked(BallType.Power)) {
+    if (currentTip == con.GameTipReqPower && !PlayerData.IsBallUnlocked(BallType.Power)) {
       currentTip = -1;
     }
-    if (currentTip == 8 && !PlayerData.IsBallUnlocked(BallType.EMP)) {
+    if (currentTip == con.GameTipReqEMP && !PlayerData.IsBallUnlocked(BallType.EMP)) {
       currentTip = -1;
     }
-    if (currentTip == 9 && !PlayerData.IsLeagueUnlocked(LeagueType.Galactic)) {
+    if (currentTip == con.GameTipReqGalactic && !PlayerData.IsLeagueUnlocked(LeagueType.Galactic)) {
       currentTip = -1;
     }
     if (currentTip < 0 || currentTip >= con.GameTip.Length) return string.Empty;

@@ -109,12 +109,12 @@ public class SaveLoad
         PlayerPrefs.SetFloat(SaveFlag.EnemySelPowerRandomChance, SkillCalc.enemy.selPowerRandomChance);
         // Stored as a float although the field is an int; RestoreSubset reads it back with
         // GetFloat and casts, so both sides must change together.
-        PlayerPrefs.SetFloat(SaveFlag.EnemySelPowerRemainingLives, (float)SkillCalc.enemy.selPowerRemainingLives);
+        PlayerPrefs.SetFloat(SaveFlag.EnemySelPowerRemainingLives, SkillCalc.enemy.selPowerRemainingLives);
         
         PlayerPrefs.SetFloat(SaveFlag.EnemySelEMPRandomChance, SkillCalc.enemy.selEMPRandomChance);
         PlayerPrefs.SetFloat(SaveFlag.EnemySelEMPMaxFactor, SkillCalc.enemy.selEMPMaxFactor);
         // Also stored as a float and truncated back to int on restore.
-        PlayerPrefs.SetFloat(SaveFlag.EnemySelEMPStartServes, (float)SkillCalc.enemy.selEMPStartServes);
+        PlayerPrefs.SetFloat(SaveFlag.EnemySelEMPStartServes, SkillCalc.enemy.selEMPStartServes);
         
         PlayerPrefs.SetFloat(SaveFlag.EnemySelNuclearRandomChance, SkillCalc.enemy.selNuclearRandomChance);
         PlayerPrefs.SetFloat(SaveFlag.EnemySelNuclearLastSaveChance, SkillCalc.enemy.selNuclearLastSaveChance);

@@ -61,21 +61,21 @@ public class PlayerData  {
 	}
 	
 	public static int ReportCreditGain(ScoreType type, CAIDifficulty difficulty){
-		int creditLoss=0;
+		int creditGain=0;
 		// Only RoundVictory pays out. The other score types give 0, whatever the modifiers.
 		switch(type){
-		case ScoreType.NormalHit: creditLoss = 0; break;
-		case ScoreType.CenterHit: creditLoss = 0; break;
-		case ScoreType.SmallCurve: creditLoss =0; break;
-		case ScoreType.MediumCurve: creditLoss =0; break;
-		case ScoreType.HeavyCurve: creditLoss =0; break;
-		case ScoreType.RoundVictory: creditLoss = 80; break;
+		case ScoreType.NormalHit: creditGain = 0; break;
+		case ScoreType.CenterHit: creditGain = 0; break;
+		case ScoreType.SmallCurve: creditGain =0; break;
+		case ScoreType.MediumCurve: creditGain =0; break;
+		case ScoreType.HeavyCurve: creditGain =0; break;
+		case ScoreType.RoundVictory: creditGain = 80; break;
 		}
 		// Worked example: base 80 with a skill mod of 1.5 and a round mod of 1.2 gives 80 × 1.5 ×
-		// 1.2 = 144. The result is added to Credits despite the variable's name.
-		creditLoss=Mathf.RoundToInt(creditLoss*SkillCalc.creditModFromSkill()*difficulty.CreditModFromCurrentRound());
-		Prefs.AddValue(SavedataType.Credits, creditLoss);
-		return creditLoss;
+		// 1.2 = 144. The result is added to Credits.
+		creditGain=Mathf.RoundToInt(creditGain*SkillCalc.creditModFromSkill()*difficulty.CreditModFromCurrentRound());
+		Prefs.AddValue(SavedataType.Credits, creditGain);
+		return creditGain;
 	}
 	
 	public static void SpendCredits(int creditLoss){
@@ -129,9 +129,9 @@ public class PlayerData  {
 	}
 	
 	public static void SetLeagueProgress( LeagueType league, int progress){
-		int originalPreference = Prefs.GetValue(GetLeageProgressType(league));
+		int currentProgress = Prefs.GetValue(GetLeageProgressType(league));
 		// Progress only ever rises here. Use SetLeagueProgressForce to lower or reset it.
-		if(progress > originalPreference)
+		if(progress > currentProgress)
 			Prefs.SetValue(GetLeageProgressType(league), progress);	
 		
 	}

@@ -139,20 +139,20 @@ public class PlayerDataPreOptimize
 			PlayerPrefs.SetInt(GetLeagueString(league) + "Progress", progress);
 	}
 	
-	private static void AddValue(string prefVal, int amount)
+	private static void AddValue(string key, int amount)
 	{
 		// A missing key counts as 0 here.
-		PlayerPrefs.SetInt(prefVal, PlayerPrefs.GetInt(prefVal) + amount);
+		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + amount);
 	}
 	
-	private static void SubValue(string prefVal, int amount)
+	private static void SubValue(string key, int amount)
 	{
-		PlayerPrefs.SetInt(prefVal, PlayerPrefs.GetInt(prefVal) - amount);
+		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) - amount);
 	}
 	
-	private static void SetValue(string prefVal, int amount)
+	private static void SetValue(string key, int amount)
 	{
-		PlayerPrefs.SetInt(prefVal, amount);
+		PlayerPrefs.SetInt(key, amount);
 	}
 	
 	private static string GetUpgradeString(UpgradeType type)

@@ -7,13 +7,13 @@ using UnityEngine;
 /// </summary>
 public class Prefs  {
 	private static bool isInitialized = false;
-	private static int[] intarray = new int[System.Enum.GetNames(typeof(SavedataType)).Length];
+	private static int[] cachedValues = new int[System.Enum.GetNames(typeof(SavedataType)).Length];
 	
 	/*
 	 * Sets the saved value.
 	 */
 	public static void SetValue(SavedataType saveType, int val){
-		intarray[(int)saveType] = val;
+		cachedValues[(int)saveType] = val;
 		PlayerPrefs.SetInt(CalcString(saveType), val);
 	}
 	
@@ -32,22 +32,22 @@ public class Prefs  {
 			Initialize();
 			isInitialized = true;
 		}
-		return intarray[(int) saveType];
+		return cachedValues[(int) saveType];
 	}
 	
 	private static void Initialize(){
-		for(int i=0; i<intarray.Length; i++){
-			intarray[i] = PlayerPrefs.GetInt(CalcString((SavedataType)i));
+		for(int i=0; i<cachedValues.Length; i++){
+			cachedValues[i] = PlayerPrefs.GetInt(CalcString((SavedataType)i));
 		}
 		
 		//default Lives value
-		if(intarray[(int)SavedataType.PaddleLives] < 1){
+		if(cachedValues[(int)SavedataType.PaddleLives] < 1){
 			SetValue(SavedataType.PaddleLives, 3);
 		}
 	}
 	
 	public static void ResetAll(){
-		for(int i=0; i<intarray.Length; i++){
+		for(int i=0; i<cachedValues.Length; i++){
 			SetValue((SavedataType)i, 0);
 		}
 		// This key is written here but never read in this class.

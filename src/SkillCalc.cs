@@ -161,36 +161,36 @@ public class SkillCalc
     
     public static float paddleSizeMod(Team team)
     {
-        int shots = 0;
+        int sizeLevel = 0;
         
         if (team == Team.player)
         {
-            shots = PlayerData.GetCurrentLevel(UpgradeType.PaddleSize);
+            sizeLevel = PlayerData.GetCurrentLevel(UpgradeType.PaddleSize);
         }
         else
         {
-            shots = enemy.paddleSize;
+            sizeLevel = enemy.paddleSize;
         }
         
-        return 1f + 0.02f * shots;
+        return 1f + 0.02f * sizeLevel;
         
     }
     
     public static float paddleResistanceMod(Team team)
     {
-        int screens = 0;
+        int shieldLevel = 0;
         
         if (team == Team.player)
         {
-            screens = PlayerData.GetCurrentLevel(UpgradeType.PaddleShields);
+            shieldLevel = PlayerData.GetCurrentLevel(UpgradeType.PaddleShields);
         }
         else
         {
-            screens = enemy.paddleShields;
+            shieldLevel = enemy.paddleShields;
         }
         
         // Drops by 0.035 per level, so at 29 levels or more the result goes to zero or below.
-        return 1f - 0.035f * screens;
+        return 1f - 0.035f * shieldLevel;
         
     }
     

@@ -272,7 +272,7 @@ public class PriceCalc
 			float initial = 100000.0f;
 			// Nuclear ignores the cost table: 100000 plus 20000 times 3 to the resist level, e.g.
 			// resist 2 gives 280000.
-			float subtried = initial + GetBallUpgradeCurveFactor(PlayerData.GetCurrentLevel(UpgradeType.NuclearResist)) * 20000.0f;
+			float undiscountedValue = initial + GetBallUpgradeCurveFactor(PlayerData.GetCurrentLevel(UpgradeType.NuclearResist)) * 20000.0f;
 			float discountByCost = 1.0f;
 			// Later checks overwrite earlier ones, so the highest threshold reached wins; cost
 			// level 5 or more makes the value 0.
@@ -292,7 +292,7 @@ public class PriceCalc
 			{
 				discountByCost = 0.0f;
 			}
-			return Mathf.RoundToInt(subtried * discountByCost);
+			return Mathf.RoundToInt(undiscountedValue * discountByCost);
 		}
 		int upgradeTotal = unlockCost;
 		
@@ -303,8 +303,8 @@ public class PriceCalc
 		
 		// Rate runs from 1.1% with no upgrades down to 0.2% from 9 upgrades on, e.g. 1000 spent
 		// with 2 upgrades returns round(1000 * 0.009) = 9.
-		int diskount = Mathf.Min(9, totalUpgrades);
-		return Mathf.RoundToInt(upgradeTotal * (0.001f * (11 - diskount)));
+		int cappedUpgrades = Mathf.Min(9, totalUpgrades);
+		return Mathf.RoundToInt(upgradeTotal * (0.001f * (11 - cappedUpgrades)));
 	}
 	
 	

@@ -45,7 +45,7 @@ public class CAIDifficulty {
 	public float EnemyCurveFrequency() {
 		// The middle lerp applies only to the league directly above 0 up to Major; higher
 		// leagues are pinned to 1.
-		if (tournament == 0) { return 0f; }
+		if (tournament == LeagueType.Minor) { return 0f; }
 		if (tournament > LeagueType.Major) { return 1f; }
 		return Mathf.Lerp(0.1f, 2f, lerpRating);
 	}
@@ -56,7 +56,7 @@ public class CAIDifficulty {
 
 	public bool CanEnemyThrowSpecialBall(BallType ballType) {
 		if (ballType == BallType.Clown) {
-			return tournament > 0;
+			return tournament > LeagueType.Minor;
 		}
 		if (ballType == BallType.EMP) {
 			return tournament > LeagueType.Minor;

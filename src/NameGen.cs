@@ -49,10 +49,10 @@ public class NameGen
 			bool nameMatch = false;
 			// Caps redraws at 100 per slot. If a slot's range has no name left unused by earlier
 			// slots, the slot keeps its last draw, duplicate and all, instead of looping forever.
-			int match = 0;
+			int attempts = 0;
 
 			do{
-				++match;
+				++attempts;
 				nameMatch = false;
 				Roster[i] = GetName(league, i);
 				if(i > 0)
@@ -69,7 +69,7 @@ public class NameGen
 						}
 					}
 				}
-			}while((nameMatch == true)&&(match < 100));
+			}while((nameMatch == true)&&(attempts < 100));
 
 
 		}

@@ -417,9 +417,7 @@ public class EnemyController : MonoBehaviour {
 
         UpdateReactionTime();
 
-		AIMode mode = aiMode;
-		
-		switch (mode) {
+		switch (aiMode) {
 			case AIMode.Follow:
 
                 // The tracked target is where the ball will be one reaction time ahead, then read

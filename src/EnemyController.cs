@@ -400,7 +400,7 @@ public class EnemyController : MonoBehaviour {
         tset.PosX(transform, x);
         tset.PosY(transform, position.y);
 
-        postPositionToMemory((Vector2)ball.position);
+        postPositionToMemory(ball.position);
 
         lastDelta.x = position.x - lastPosition.x;
         lastDelta.y = position.y - lastPosition.y;
@@ -656,7 +656,7 @@ public class EnemyController : MonoBehaviour {
                 return posMemory[i];
             }
         }
-        return (Vector2)ball.position;
+        return ball.position;
     }
 	
 	private void postPositionToMemory(Vector2 pos) {

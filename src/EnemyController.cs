@@ -429,8 +429,8 @@ public class EnemyController : MonoBehaviour {
 
                 idealPosition = mem.rememberPosition(reactionTime);
                 
-                float zDist1 = con.enemyz - ball.position.z;
-                float zDist2 = ball.position.z - con.playerz;
+                float zDistToEnemy = con.enemyz - ball.position.z;
+                float zDistFromPlayer = ball.position.z - con.playerz;
                 float zTotalDist = con.enemyz - con.playerz;
 
                 float actualDist = 0;
@@ -438,10 +438,10 @@ public class EnemyController : MonoBehaviour {
                 // Distance left before the ball reaches the enemy. If the ball is heading toward
                 // the player, the full court length is added for the return trip.
                 if (ball.momentum.z > 0) {
-                    actualDist = Mathf.Abs(zDist1);
+                    actualDist = Mathf.Abs(zDistToEnemy);
                 }
                 else {
-                    actualDist = Mathf.Abs(zDist2) + Mathf.Abs(zTotalDist);
+                    actualDist = Mathf.Abs(zDistFromPlayer) + Mathf.Abs(zTotalDist);
                 }
                 
                 timeToCollision = actualDist / Mathf.Abs(ball.momentum.z);
@@ -504,9 +504,9 @@ public class EnemyController : MonoBehaviour {
                 errorMagnitude = Mathf.Max(errorMagnitude, finalMod);
                 // Sums four modifiers that rest at 1. All at 1 gives 0 extra error. A power hit
                 // (0.4) with the rest at 1 gives 1 - 3.4 * 0.25 = 0.15.
-                float almostZero = 1 - (powerAccuracyMod + empAccuracyMod + clownAccuracyMod + bioFactor) * 0.25f;
-                almostZero = Mathf.Clamp(almostZero, 0, 1);
-                float correctedError = errorMagnitude * (currentAccuracyMod + SkillCalc.enemy.CalcAccuracyFactor() * almostZero);
+                float impairment = 1 - (powerAccuracyMod + empAccuracyMod + clownAccuracyMod + bioFactor) * 0.25f;
+                impairment = Mathf.Clamp(impairment, 0, 1);
+                float correctedError = errorMagnitude * (currentAccuracyMod + SkillCalc.enemy.CalcAccuracyFactor() * impairment);
 
                 // The error direction wanders randomly, and the applied angle trails it at 2% a
                 // frame, so the miss drifts smoothly instead of jittering.

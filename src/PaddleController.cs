@@ -395,13 +395,13 @@ public class PaddleController : MonoBehaviour {
 		if( empFlickerTimer < 0.0f && !gameLogic.enemyEMPBall.increasedErrorFrequency ) {
 			// The visible chance runs from 50% per 0.03 s step at full EMP effect to 100% at none.
 			// A second failed roll extends the blackout by 0.2 to 0.6 s.
-			float esfactor = Mathf.Lerp( 0.5f, 1.0f, empMotionFactor );
+			float visibleChance = Mathf.Lerp( 0.5f, 1.0f, empMotionFactor );
 			
 			empFlickerTimer += 0.03f; //Roughly the interval at which to redefine
 			
-			flickeredOut = Random.Range( 0.0f, 1.0f ) > esfactor;
+			flickeredOut = Random.Range( 0.0f, 1.0f ) > visibleChance;
 			
-			if( flickeredOut && Random.Range( 0.0f, 1.0f ) > esfactor ) {
+			if( flickeredOut && Random.Range( 0.0f, 1.0f ) > visibleChance ) {
 				empFlickerTimer += Random.Range( 0.1f, 0.3f ) + Random.Range( 0.1f, 0.3f );
 			}
 		}
@@ -412,18 +412,18 @@ public class PaddleController : MonoBehaviour {
 		// the else branch here.
 		if( empFlickerTimer < 0.0f ) {
 			
-			float factor = Mathf.Lerp( 0.5f, 1.0f, empMotionFactor );
+			float visibleChance = Mathf.Lerp( 0.5f, 1.0f, empMotionFactor );
 			empFlickerTimer += 0.03f; //Roughly the interval at which to redefine
 			
 			if( gameLogic.enemyEMPBall.increasedErrorFrequency ) { 
-				flickeredOut = Random.Range( 0.0f, 1.0f ) > factor || 
-					Random.Range( 0.0f, 1.0f ) > factor;
+				flickeredOut = Random.Range( 0.0f, 1.0f ) > visibleChance || 
+					Random.Range( 0.0f, 1.0f ) > visibleChance;
 			}
 			else {
-				flickeredOut = Random.Range( 0.0f, 1.0f ) > factor;
+				flickeredOut = Random.Range( 0.0f, 1.0f ) > visibleChance;
 			}
 			
-			if( flickeredOut && Random.Range( 0.0f, 1.0f ) > factor ) {
+			if( flickeredOut && Random.Range( 0.0f, 1.0f ) > visibleChance ) {
 				empFlickerTimer += Random.Range( 0.1f, 0.3f ) + Random.Range( 0.1f, 0.3f );
 			}
 		}

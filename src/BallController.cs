@@ -145,11 +145,11 @@ public class BallController : MonoBehaviour {
 	private void UpdateEndCollision(){
 		//PLAYER PADDLE
 		if (position.z < con.playerz){ //IF THE PLAYER IS SCORING THEN
-			float rVal = tools.Dist( position.x, position.y, playerPaddle.paddlePosition.x, playerPaddle.paddlePosition.y); //Determine if the paddle is in front of the ball
+			float paddleDist = tools.Dist( position.x, position.y, playerPaddle.paddlePosition.x, playerPaddle.paddlePosition.y); //Determine if the paddle is in front of the ball
 			// A hit counts when the ball centre is within half the paddle radius plus 0.35 of the
 			// paddle centre. The pastPlayer flag stops a ball that has already missed from being
 			// caught later.
-			if (rVal < playerPaddle.radius * 0.5f + 0.35f && !pastPlayer){
+			if (paddleDist < playerPaddle.radius * 0.5f + 0.35f && !pastPlayer){
 				//HIT!
 				position.z=con.playerz+0.001f;
 				// momentum.z is negative while the ball heads to the player. Negating it and then
@@ -190,8 +190,8 @@ public class BallController : MonoBehaviour {
 		}
 		
 		if (position.z > con.enemyz){
-			float rVal = tools.Dist(position.x, position.y, enemyPaddle.position.x, enemyPaddle.position.y); //get distance between the ball and the paddle in 2D space
-			if (rVal < enemyPaddle.radius * 0.5f + 0.35f && !pastEnemy){
+			float paddleDist = tools.Dist(position.x, position.y, enemyPaddle.position.x, enemyPaddle.position.y); //get distance between the ball and the paddle in 2D space
+			if (paddleDist < enemyPaddle.radius * 0.5f + 0.35f && !pastEnemy){
 				//HIT!
 				position.z=con.enemyz-0.001f;
 				// This mirrors the player hit: the reflection speed is subtracted so the ball

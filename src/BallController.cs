@@ -489,8 +489,8 @@ public class BallController : MonoBehaviour {
 			
 			if (shouldRunClownBallLogic){
 				//do the clownBall thing
-				float curveMagnitude = 0;
-				float doesntDodgeMagnitude = 0;
+				float paddleDist = 0;
+				float curvedPaddleDist = 0;
 				// Random directions are tried until one moves the ball away from the paddle.
 				// Without dodgesPaddle, the first try is always accepted.
 				do {
@@ -500,14 +500,14 @@ public class BallController : MonoBehaviour {
 					//The curve should alter the ball towards the current paddle
 					float paddleX = gameLogic.turn == Team.player? playerPaddle.paddlePosition.x : enemyPaddle.position.x;
 					float paddleY = gameLogic.turn == Team.player? playerPaddle.paddlePosition.y : enemyPaddle.position.y;
-					curveMagnitude = tools.Dist( position.x, position.y, paddleX, paddleY );
-					doesntDodgeMagnitude = tools.Dist( position.x + curve.x * 0.1f, position.y + curve.y * 0.1f, paddleX, paddleY );
+					paddleDist = tools.Dist( position.x, position.y, paddleX, paddleY );
+					curvedPaddleDist = tools.Dist( position.x + curve.x * 0.1f, position.y + curve.y * 0.1f, paddleX, paddleY );
 					
-					//If the given clown ball doesn't dodge the ball, we don't care what value doesntDodgeMagnitude is
+					//If the given clown ball doesn't dodge the ball, we don't care what value curvedPaddleDist is
 					if (!clownData.dodgesPaddle){
-						doesntDodgeMagnitude = curveMagnitude + 1.0f;
+						curvedPaddleDist = paddleDist + 1.0f;
 					}
-				} while (doesntDodgeMagnitude <= curveMagnitude);
+				} while (curvedPaddleDist <= paddleDist);
 				
 				//after doing all this, make sure the magnitude is correct
 				curve.Normalize();

@@ -17,7 +17,7 @@ public class EMPShockController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool anythingAlive = false;
+		bool flashedThisFrame = false;
 		for (int i = 0; i < timer.Length; i++) {
 			if (timer[i] > 0) {
 				float preTimer = timer[i];
@@ -26,7 +26,7 @@ public class EMPShockController : MonoBehaviour {
 					SetObjects ();
 					// Only true on the frame a timer crosses zero; on every other frame the object
 					// is moved back to z = -10.
-					anythingAlive = true;		
+					flashedThisFrame = true;		
 					logic.FlashGameCamColor();
 					// The camera color goes back two frames after the last timer fires.
 					camFlashDelay = 2;
@@ -35,7 +35,7 @@ public class EMPShockController : MonoBehaviour {
 		}
 		
 		//stop following the ball when the shock fades
-		if (!anythingAlive) {
+		if (!flashedThisFrame) {
 			tset.PosZ(transform, -10);
 		}
 		
@@ -47,16 +47,16 @@ public class EMPShockController : MonoBehaviour {
 		}
 	}
 	private void SetObjects () {
-		int type = Random.Range(0, ShockMaterials.Length);
+		int mainIndex = Random.Range(0, ShockMaterials.Length);
 		
-		int type2 = type;
-		while (type2 == type) {
-			type2 = Random.Range(0, ShockMaterials.Length);
+		int subIndex = mainIndex;
+		while (subIndex == mainIndex) {
+			subIndex = Random.Range(0, ShockMaterials.Length);
 		}
 		
 	
-		renderer.material = ShockMaterials[type];
-		EMPShockSub.renderer.material = ShockMaterials[type2]; //we make sure that the two sub-pieces aren't the SAME, so there's double the shapes
+		renderer.material = ShockMaterials[mainIndex];
+		EMPShockSub.renderer.material = ShockMaterials[subIndex]; //we make sure that the two sub-pieces aren't the SAME, so there's double the shapes
 		float rotation = Random.Range(0f, 360f);
 		float rotation2 = 180f + Random.Range(-90f, 90f); //random added just to make things look tighter
 		

@@ -19,7 +19,7 @@ public class EMPShockControllerTrailer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         
-        bool complete = false;
+        bool flashedThisFrame = false;
 
         for (int k = 0; k < timer.Length; k++) {
             if (timer[k] > 0) {
@@ -27,13 +27,13 @@ public class EMPShockControllerTrailer : MonoBehaviour {
 
                 if (timer[k] <= 0) {
                     SetObjects() ;
-                    complete = true;
+                    flashedThisFrame = true;
                 }
             }
         }
 
         // Between flashes the effect and particles are parked far off screen.
-        if (!complete) {
+        if (!flashedThisFrame) {
             tset.PosZ(transform, -10000);
             tset.PosX(lightParticles.transform, 10000);
         }
@@ -43,15 +43,15 @@ public class EMPShockControllerTrailer : MonoBehaviour {
      *  Everything is random	*/
     private void SetObjects() {
 
-        int ma = Random.Range(0, ShockMaterials.Length);
-        int mb = ma;
+        int mainIndex = Random.Range(0, ShockMaterials.Length);
+        int subIndex = mainIndex;
         // Needs at least two materials, otherwise this loop never ends.
-        while (mb == ma) {
-            mb = Random.Range(0, ShockMaterials.Length);
+        while (subIndex == mainIndex) {
+            subIndex = Random.Range(0, ShockMaterials.Length);
         }
 
-        renderer.material = ShockMaterials[ma];
-        EMPShockSub.renderer.material = ShockMaterials[mb];
+        renderer.material = ShockMaterials[mainIndex];
+        EMPShockSub.renderer.material = ShockMaterials[subIndex];
 
         float rotA = Random.Range(0, 360f);
         float rotB = 180 + Random.Range(-90, 90f);

@@ -111,16 +111,16 @@ public class ParticleController : MonoBehaviour {
 		// Each ring uses materialList[1] when a roll in 0..1 exceeds the chance, otherwise
 		// materialList[0]. A chance of 1 therefore always gives materialList[0], and 0 almost
 		// always gives materialList[1].
-		float inChance = 1;
-		float speedChance = 1;
+		float outerRingChance = 1;
+		float innerRingChance = 1;
 		
 		switch(ballType){
-		case BallType.Standard: inChance = 1f; speedChance = 0f; break;
-		case BallType.Clown: inChance = 1f; speedChance=Random.Range(0f, 1f); break;
-		case BallType.Bio: inChance = 0f; speedChance = 0f; break;
-		case BallType.Power: inChance = 1f; speedChance = 1f; break;
-		case BallType.EMP:   inChance = 0f; speedChance = 0.5f; break;
-		case BallType.Nuclear: inChance = 0f; speedChance = 0.5f; break;
+		case BallType.Standard: outerRingChance = 1f; innerRingChance = 0f; break;
+		case BallType.Clown: outerRingChance = 1f; innerRingChance=Random.Range(0f, 1f); break;
+		case BallType.Bio: outerRingChance = 0f; innerRingChance = 0f; break;
+		case BallType.Power: outerRingChance = 1f; innerRingChance = 1f; break;
+		case BallType.EMP:   outerRingChance = 0f; innerRingChance = 0.5f; break;
+		case BallType.Nuclear: outerRingChance = 0f; innerRingChance = 0.5f; break;
 		}
 		
 		shockOut[0].Activate(position, col, 0f, 3.5f, true, false);
@@ -128,8 +128,8 @@ public class ParticleController : MonoBehaviour {
 		// waves.
 		shockOut[1].Activate(position, col, 0.1f, 3.5f, true, false);
 		
-		shockOut[0].renderer.material = Random.Range(0f,1f) > inChance ? materialList[1] : materialList[0];
-		shockOut[1].renderer.material = Random.Range(0f,1f) > inChance ? materialList[1] : materialList[0];
+		shockOut[0].renderer.material = Random.Range(0f,1f) > outerRingChance ? materialList[1] : materialList[0];
+		shockOut[1].renderer.material = Random.Range(0f,1f) > outerRingChance ? materialList[1] : materialList[0];
 		
 		// Each ring gets a random spin of up to 6.28 degrees about world z, so repeated scores
 		// don't look identical.
@@ -145,7 +145,7 @@ public class ParticleController : MonoBehaviour {
 			position.z+=0.001f;
 			// Bio rings last 0.4 to 0.7 instead of 0.5 to 1.5, and only Bio sets the final flag.
 			shockIn[i].Activate(position, col, Random.Range(0f, 0.25f), ballType==BallType.Bio? Random.Range(0.4f,0.7f):Random.Range(0.5f,1.5f), false, ballType==BallType.Bio);
-			shockIn[i].renderer.material = Random.Range(0f,1f) > speedChance ? materialList[1] : materialList[0];
+			shockIn[i].renderer.material = Random.Range(0f,1f) > innerRingChance ? materialList[1] : materialList[0];
 			shockIn[i].transform.Rotate(0f,0f,Random.Range(0f, 6.28f), Space.World);
 		}
 		

@@ -139,7 +139,7 @@ public class ParticleController : MonoBehaviour {
 		// Inward rings play only for Bio, Power, EMP and Nuclear. Standard and Clown get the outer
 		// rings and the glow only.
 		if(ballType != BallType.Standard && ballType != BallType.Clown)
-		for(int i=0; i<4; i++){
+		for(int i=0; i<shockIn.Length; i++){
 			// Each ring steps 0.001 further in z so the stacked rings don't share a plane. The
 			// glow is stepped once more so it sits past all of them.
 			position.z+=0.001f;

@@ -98,17 +98,17 @@ public class BioSplortchController : MonoBehaviour {
 				float buffer = cautionBuffer;
 				float distance = tools.Dist(spX, spY, desiredPosition.x, desiredPosition.y);
 				if (distance < buffer) {
-					float min = Mathf.Lerp(fastestLerp, 0, distance / buffer );
+					float pushFraction = Mathf.Lerp(fastestLerp, 0, distance / buffer );
 					// Overrides the distance-based value just above, so a position inside the
 					// buffer is always pushed to exactly buffer distance from the hazard.
-					min = 1f;
+					pushFraction = 1f;
 					// If desiredPosition sits exactly on the hazard this vector is zero and
 					// normalizes to zero, leaving the position on the hazard.
 					Vector2 direction = new Vector2(desiredPosition.x - spX, desiredPosition.y-spY); //get difference between hazard and parent position
 					direction.Normalize();
 					direction.x *= buffer;
 					direction.y *= buffer;
-					desiredPosition = new Vector2(Mathf.Lerp(spX, spX + direction.x, min), Mathf.Lerp(spY, spY + direction.y, min));
+					desiredPosition = new Vector2(Mathf.Lerp(spX, spX + direction.x, pushFraction), Mathf.Lerp(spY, spY + direction.y, pushFraction));
 				}
 			}
 		}

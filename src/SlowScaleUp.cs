@@ -11,13 +11,13 @@ public class SlowScaleUp : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 naessa = transform.localScale;
+		Vector3 scale = transform.localScale;
 		// Grows all axes by the same amount per second, so non-uniform starting proportions change
 		// over time.
-		naessa.x += Time.deltaTime * speed;
-		naessa.y += Time.deltaTime * speed;
-		naessa.z += Time.deltaTime * speed;
+		scale.x += Time.deltaTime * speed;
+		scale.y += Time.deltaTime * speed;
+		scale.z += Time.deltaTime * speed;
 
-		transform.localScale = naessa;
+		transform.localScale = scale;
 	}
 }

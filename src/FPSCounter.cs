@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class FPSCounter : MonoBehaviour {
 	
-	private float timeA;
+	private float windowStart;
 	public int fps;
 	public int lastFPS;
 	public GUIStyle textStyle;
 	// Use this for initialization
 	void Start () {
-		timeA = Time.time;
+		windowStart = Time.time;
 		DontDestroyOnLoad(this);
 	}
 	
@@ -16,14 +16,14 @@ public class FPSCounter : MonoBehaviour {
 	void Update () {
 		// This counts the frames in each window of about one second. lastFPS includes the frame
 		// that closes the window.
-		if(Time.time - timeA <= 1) 
+		if(Time.time - windowStart <= 1) 
 		{
 			fps++;
 		} 
 		else
 		{
 			lastFPS = fps + 1;
-			timeA = Time.time;
+			windowStart = Time.time;
 			fps = 0;
 		}
 	}

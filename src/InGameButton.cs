@@ -120,9 +120,9 @@ public class InGameButton{
 	/// Reading consumes the trigger, so a second call in the same frame returns false.
 	/// </summary>
 	public bool IsTriggered(){
-		bool temp = isTriggered;
+		bool triggered = isTriggered;
 		isTriggered = false;
-		return temp;
+		return triggered;
 	}
 
 

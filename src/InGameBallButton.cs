@@ -149,9 +149,9 @@ public class InGameBallButton{
 	}
 	
 	public bool IsTriggered(){
-		bool temp = isTriggered;
+		bool triggered = isTriggered;
 		isTriggered = false;
-		return temp;
+		return triggered;
 	}
 	
 	
@@ -177,10 +177,10 @@ public class InGameBallButton{
 			lblName.fontColor = greyBlock;
 			lblPrice.fontColor = greyBlock;
 		}else{
-			Color greyBlock = new Color(0.0f, 1.0f, 1.0f, 0);
+			Color cyanBlock = new Color(0.0f, 1.0f, 1.0f, 0);
 			
-			lblName.fontColor = greyBlock;
-			lblPrice.fontColor = greyBlock;
+			lblName.fontColor = cyanBlock;
+			lblPrice.fontColor = cyanBlock;
 		}
 	}
 

@@ -80,8 +80,8 @@ class LifeDisplay {
 		}
 
 		// Captures the previous shown values so a change in the rounded digit can be detected.
-		float oppState	= opponentLivesDisp;
-		float playState	= playerLivesDisp;
+		float prevOpponentDisp	= opponentLivesDisp;
+		float prevPlayerDisp	= playerLivesDisp;
 
 
 		// The counters step through every whole value on their way, so each passed digit plays a
@@ -89,13 +89,13 @@ class LifeDisplay {
 		opponentLivesDisp = Mathf.RoundToInt(opponentLivesLerp);
 		playerLivesDisp   = Mathf.RoundToInt(playerLivesLerp);
 
-		if(oppState != opponentLivesDisp) {
+		if(prevOpponentDisp != opponentLivesDisp) {
 			SetLifeMaterials(playerLivesDisp, opponentLivesDisp);
 			opponentSizeMod = 1.5f;
 			aud.Play(SoundType.ScoreScroll);
 		}
 
-		if(playState != playerLivesDisp) {
+		if(prevPlayerDisp != playerLivesDisp) {
 			SetLifeMaterials(playerLivesDisp, opponentLivesDisp);
 			playerSizeMod = 1.5f;
 			aud.Play(SoundType.ScoreScroll);
@@ -186,30 +186,30 @@ class LifeDisplay {
 		if(playerLivesLabel == null) { GetObjectRefs(); }
 
 		// Main elements use full colour, reflections 20%; both scale with the fade.
-		Color useCol  = swatch.alphaSet(color, 1f * alphaMod);
-		Color useCol2 = swatch.alphaSet(color, 0.2f * alphaMod);
+		Color mainCol    = swatch.alphaSet(color, 1f * alphaMod);
+		Color reflectCol = swatch.alphaSet(color, 0.2f * alphaMod);
 
 		// The player label uses the dim reflection colour, unlike the opponent label.
-		playerLivesLabel.GetComponent<TextureLabel>().SetColor(useCol2);
-		playerLivesLabelTopReflect.GetComponent<TextureLabel>().SetColor(useCol2);
-		playerLivesLabelLeftReflect.GetComponent<TextureLabel>().SetColor(useCol2);
+		playerLivesLabel.GetComponent<TextureLabel>().SetColor(reflectCol);
+		playerLivesLabelTopReflect.GetComponent<TextureLabel>().SetColor(reflectCol);
+		playerLivesLabelLeftReflect.GetComponent<TextureLabel>().SetColor(reflectCol);
 
-		playerLivesNumber.renderer.material.SetColor("_Color", useCol);
-		playerLivesNumberLeftReflect.renderer.material.SetColor("_Color", useCol2);
-		playerLivesNumberTopReflect.renderer.material.SetColor("_Color", useCol2);
+		playerLivesNumber.renderer.material.SetColor("_Color", mainCol);
+		playerLivesNumberLeftReflect.renderer.material.SetColor("_Color", reflectCol);
+		playerLivesNumberTopReflect.renderer.material.SetColor("_Color", reflectCol);
 
-		opponentLivesLabel.GetComponent<TextureLabel>().SetColor(useCol);
-		opponentLivesLabelTopReflect.GetComponent<TextureLabel>().SetColor(useCol2);
-		opponentLivesLabelLeftReflect.GetComponent<TextureLabel>().SetColor(useCol2);
+		opponentLivesLabel.GetComponent<TextureLabel>().SetColor(mainCol);
+		opponentLivesLabelTopReflect.GetComponent<TextureLabel>().SetColor(reflectCol);
+		opponentLivesLabelLeftReflect.GetComponent<TextureLabel>().SetColor(reflectCol);
 
-		opponentLivesNumber.renderer.material.SetColor("_Color", useCol);
-		opponentLivesNumberLeftReflect.renderer.material.SetColor("_Color", useCol2);
-		opponentLivesNumberTopReflect.renderer.material.SetColor("_Color", useCol2);
+		opponentLivesNumber.renderer.material.SetColor("_Color", mainCol);
+		opponentLivesNumberLeftReflect.renderer.material.SetColor("_Color", reflectCol);
+		opponentLivesNumberTopReflect.renderer.material.SetColor("_Color", reflectCol);
 
-		gamenumberLabel.renderer.material.SetColor("_Color", useCol);
-		gamenumberNumber.renderer.material.SetColor("_Color", useCol);
-		gamenumberLabelReflect.renderer.material.SetColor("_Color", useCol2);
-		gamenumberNumberReflect.renderer.material.SetColor("_Color", useCol2);
+		gamenumberLabel.renderer.material.SetColor("_Color", mainCol);
+		gamenumberNumber.renderer.material.SetColor("_Color", mainCol);
+		gamenumberLabelReflect.renderer.material.SetColor("_Color", reflectCol);
+		gamenumberNumberReflect.renderer.material.SetColor("_Color", reflectCol);
 	}
 
 	private void SetActiveAll(bool active) {

@@ -21,11 +21,11 @@ public class aud {
 			Debug.Log("swoosh4");
 		}
 		
-		bool fullCheersBool = false;
+		bool fullCheers = false;
 		
 		// Full cheers use the Cheers source with a fixed pitch and doubled volume.
 		if (type == SoundType.CheersFull) {
-			fullCheersBool = true;
+			fullCheers = true;
 			type = SoundType.Cheers;
 		}
 		
@@ -35,8 +35,7 @@ public class aud {
 		}
 		
 		if (type != SoundType.None) {
-			int typeToInt = (int)type;
-			AudioSource sfx = manager.sound[typeToInt];
+			AudioSource sfx = manager.sound[(int)type];
 			ulong sampleDelay = 0;
 
 			// Play's ulong argument delays the start by 8000 samples.
@@ -56,7 +55,7 @@ public class aud {
 		
 		// Audio On Cheer Event. Affects pitch and volume only.
 		if (type == SoundType.Cheers) {
-			if (fullCheersBool) {
+			if (fullCheers) {
 				manager.sound[(int)SoundType.Cheers].pitch = 1.08f;
 				// 0.15 × score factor × 2, so a score factor of 2 gives 0.6.
 				manager.sound[(int)SoundType.Cheers].volume = 0.15f * manager.crowdScoreFactor * 2.0f;
@@ -90,8 +89,7 @@ public class aud {
 	}
 	
 	public static void StopBioInfection() {
-		int typeToInt = (int)SoundType.BioInfection;
-		AudioSource sfx = manager.sound[typeToInt];
+		AudioSource sfx = manager.sound[(int)SoundType.BioInfection];
 		if (sfx.isPlaying) {
 			sfx.Stop();
 		}
@@ -114,8 +112,8 @@ public class aud {
 			if (manager.music[i] != null) {
 				// The menu music stops at once. The beat only starts fading, and
 				// AudioManager.Update stops it later.
-				if (i == 1) manager.music[i].Stop();
-				if (i == 2) manager.BeatIsFading = true;
+				if (i == (int)MusicType.Menu) manager.music[i].Stop();
+				if (i == (int)MusicType.Beat) manager.BeatIsFading = true;
 			}
 		}
 	}

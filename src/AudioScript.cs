@@ -86,8 +86,8 @@ public class AudioManager : MonoBehaviour {
 		// INITIALIZE MUSIC AUDIO
 		
 		music = new AudioSource[System.Enum.GetNames(typeof(MusicType)).Length];
-		music[1] = GameObject.Find("MusicMenu").GetComponent<AudioSource>();
-		music[2] = GameObject.Find("MusicBeat").GetComponent<AudioSource>();
+		music[(int)MusicType.Menu] = GameObject.Find("MusicMenu").GetComponent<AudioSource>();
+		music[(int)MusicType.Beat] = GameObject.Find("MusicBeat").GetComponent<AudioSource>();
 		
 		
 		// Must run after both arrays are filled, because aud reads manager.sound and
@@ -105,7 +105,7 @@ public class AudioManager : MonoBehaviour {
 		// The beat track fades at 0.5 volume per second. From 1.0 it stops after about 1.9
 		// seconds, once it drops below 0.05.
 		if (BeatIsFading == true) {
-			AudioSource MusicTrack = music[2];
+			AudioSource MusicTrack = music[(int)MusicType.Beat];
 			if (MusicTrack.isPlaying == true) {
 				MusicTrack.volume -= 0.5f * Time.deltaTime;
 				if (MusicTrack.volume < 0.05f) {
@@ -152,8 +152,7 @@ public class AudioManager : MonoBehaviour {
 		float idealCrowdVol = crowdMixVolume * crowdDialogFactor * crowdFluxFactor * crowdBaseVolume * crowdInitialLoudnessFactor * crowdNextMatchFactor;
 		
 		if (crowdIsCheering) {
-			float targetVolume = idealCrowdVol;
-			crowdVolume = tools.Lerp(crowdVolume, targetVolume, 0.1f);
+			crowdVolume = tools.Lerp(crowdVolume, idealCrowdVol, 0.1f);
 		}
 		else {
 			crowdVolume = tools.Lerp(crowdVolume, 0.0f, 0.1f);

@@ -54,8 +54,8 @@ public class MenuCamController : MonoBehaviour {
 	public void ResetCamera() {
 		// The camera snaps to the reset viewpoint, then glides from there towards the viewpoint
 		// stored for Main.
-		transform.localPosition = positions[0];
-		transform.localRotation = rotations[0];
+		transform.localPosition = positions[(int)MenuCamPosition.Startup];
+		transform.localRotation = rotations[(int)MenuCamPosition.Startup];
 
 		curPos = MenuCamPosition.Main;
 	}
@@ -67,48 +67,48 @@ public class MenuCamController : MonoBehaviour {
 		positions = new Vector3[10];
 		rotations = new Quaternion[10];
 
-		GameObject temp;
+		GameObject viewpoint;
 		// Every named object must exist in the scene, because a failed Find returns null and
 		// reading its transform throws.
-		temp = GameObject.Find("ResetPoint");
-		positions[0] = temp.transform.localPosition;
-		rotations[0] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("ResetPoint");
+		positions[(int)MenuCamPosition.Startup] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.Startup] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("MainMenu");
-		positions[1] = temp.transform.localPosition;
-		rotations[1] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("MainMenu");
+		positions[(int)MenuCamPosition.Main] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.Main] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("InfoMenu");
-		positions[2] = temp.transform.localPosition;
-		rotations[2] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("InfoMenu");
+		positions[(int)MenuCamPosition.Info] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.Info] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("OptionsMenu");
-		positions[3] = temp.transform.localPosition;
-		rotations[3] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("OptionsMenu");
+		positions[(int)MenuCamPosition.Options] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.Options] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("UpgradeMenu");
-		positions[4] = temp.transform.localPosition;
-		rotations[4] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("UpgradeMenu");
+		positions[(int)MenuCamPosition.Upgrade] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.Upgrade] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("LeagueMenu");
-		positions[5] = temp.transform.localPosition;
-		rotations[5] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("LeagueMenu");
+		positions[(int)MenuCamPosition.League] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.League] = viewpoint.transform.localRotation;
 
 
-		temp = GameObject.Find("ZoomOutPoint");
-		positions[6] = temp.transform.localPosition;
-		rotations[6] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("ZoomOutPoint");
+		positions[(int)MenuCamPosition.ZoomOut] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.ZoomOut] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("BallUpgradeMenu");
-		positions[7] = temp.transform.localPosition;
-		rotations[7] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("BallUpgradeMenu");
+		positions[(int)MenuCamPosition.BallUpgrade] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.BallUpgrade] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("PaddleUpgradeMenu");
-		positions[8] = temp.transform.localPosition;
-		rotations[8] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("PaddleUpgradeMenu");
+		positions[(int)MenuCamPosition.PaddleUpgrade] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.PaddleUpgrade] = viewpoint.transform.localRotation;
 
-		temp = GameObject.Find("LeagueUnlockMenu");
-		positions[9] = temp.transform.localPosition;
-		rotations[9] = temp.transform.localRotation;
+		viewpoint = GameObject.Find("LeagueUnlockMenu");
+		positions[(int)MenuCamPosition.UnlockLeague] = viewpoint.transform.localPosition;
+		rotations[(int)MenuCamPosition.UnlockLeague] = viewpoint.transform.localRotation;
 	}
 }

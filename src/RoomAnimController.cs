@@ -571,15 +571,15 @@ public class RoomAnimController : MonoBehaviour {
 		// and UnPause for the same effect.
 		if ((logic.gameState == GameState.Running) && (!logic.paused)){
 			PlayState ballState 		= ball.gameState;
-			bool sm				= false;
+			bool slowmo				= false;
 			
 			if (crossLightsOn){
 				for(int i = 0 ; i < crossLight.Length ; i++) {
-					crossLight[i].Update(sm);
+					crossLight[i].Update(slowmo);
 				}
 			}
 			
-			flatShock.Update(sm, ballState);
+			flatShock.Update(slowmo, ballState);
 				
 			if (longLightsOn){
 				for(int i = 0 ; i < longLight.Length ; i++) {
@@ -589,7 +589,7 @@ public class RoomAnimController : MonoBehaviour {
 				}
 			}
 			
-			warpParticles.GetComponent<ParticleSystem>().playbackSpeed = sm ? con.slowMotionSpeed : 1;
+			warpParticles.GetComponent<ParticleSystem>().playbackSpeed = slowmo ? con.slowMotionSpeed : 1;
 			
 		}
 		// The laser show keeps drawing while paused, with its lasers held still.

@@ -149,11 +149,11 @@ public class WallController : MonoBehaviour {
 		float depth = 20f;
 		// close cross lines
 		for (int index=0; index<9; index++) {
-			int i = index*2+1;
-			AddCrossLine(8f, 5f, -8f, 5f, lineWidth, i);
-			AddCrossLine(-8f, 5f, -8f, -5f, lineWidth, i);
-			AddCrossLine(-8f, -5f, 8f, -5f, lineWidth, i);
-			AddCrossLine(8f, -5f, 8f, 5f, lineWidth, i);
+			int z = index*2+1;
+			AddCrossLine(8f, 5f, -8f, 5f, lineWidth, z);
+			AddCrossLine(-8f, 5f, -8f, -5f, lineWidth, z);
+			AddCrossLine(-8f, -5f, 8f, -5f, lineWidth, z);
+			AddCrossLine(8f, -5f, 8f, 5f, lineWidth, z);
 		}
 		LoadMesh(crossLinesClose);
 
@@ -161,39 +161,39 @@ public class WallController : MonoBehaviour {
 		for (int index=0; index<5; index++) {
 			// With depth 20 the mid rings sit at z = 19, 21 ... 27, leaving a gap after the last
 			// close ring at 17.
-			float i = index*2+depth-1;
-			AddCrossLine(8f, 5f, -8f, 5f, lineWidth, i);
-			AddCrossLine(-8f, 5f, -8f, -5f, lineWidth, i);
-			AddCrossLine(-8f, -5f, 8f, -5f, lineWidth, i);
-			AddCrossLine(8f, -5f, 8f, 5f, lineWidth, i);
+			float z = index*2+depth-1;
+			AddCrossLine(8f, 5f, -8f, 5f, lineWidth, z);
+			AddCrossLine(-8f, 5f, -8f, -5f, lineWidth, z);
+			AddCrossLine(-8f, -5f, 8f, -5f, lineWidth, z);
+			AddCrossLine(8f, -5f, 8f, 5f, lineWidth, z);
 		}
 		LoadMesh(crossLinesMid);
 
 		// close cross lines reflected
 		for (int index=0; index<9; index++) {
-			int i = index*2+1;
-			AddCrossLine(8f+reflectOffset, 5f, 8f, 5f, lineWidth, i);
-			AddCrossLine(-8f-reflectOffset, 5f, -8f, 5f, lineWidth, i);
-			AddCrossLine(8f+reflectOffset, -5f, 8f, -5f, lineWidth, i);
-			AddCrossLine(-8f-reflectOffset, -5f, -8f, -5f, lineWidth, i);
-			AddCrossLine(8f, 15f, 8f, 5f, lineWidth, i);
-			AddCrossLine(-8f, 15f, -8f, 5f, lineWidth, i);
-			AddCrossLine(8f, -15f, 8f, -5f, lineWidth, i);
-			AddCrossLine(-8f, -15f, -8f, -5f, lineWidth, i);
+			int z = index*2+1;
+			AddCrossLine(8f+reflectOffset, 5f, 8f, 5f, lineWidth, z);
+			AddCrossLine(-8f-reflectOffset, 5f, -8f, 5f, lineWidth, z);
+			AddCrossLine(8f+reflectOffset, -5f, 8f, -5f, lineWidth, z);
+			AddCrossLine(-8f-reflectOffset, -5f, -8f, -5f, lineWidth, z);
+			AddCrossLine(8f, 15f, 8f, 5f, lineWidth, z);
+			AddCrossLine(-8f, 15f, -8f, 5f, lineWidth, z);
+			AddCrossLine(8f, -15f, 8f, -5f, lineWidth, z);
+			AddCrossLine(-8f, -15f, -8f, -5f, lineWidth, z);
 		}
 		LoadMesh(crossLinesReflectClose);
 
 		// mid cross lines reflect
 		for (int index=0; index<5; index++) {
-			float i = index*2+depth-1;
-			AddCrossLine(8f+reflectOffset, 5f, 8f, 5f, lineWidth, i);
-			AddCrossLine(-8f-reflectOffset, 5f, -8f, 5f, lineWidth, i);
-			AddCrossLine(8f+reflectOffset, -5f, 8f, -5f, lineWidth, i);
-			AddCrossLine(-8f-reflectOffset, -5f, -8f, -5f, lineWidth, i);
-			AddCrossLine(8f, 15f, 8f, 5f, lineWidth, i);
-			AddCrossLine(-8f, 15f, -8f, 5f, lineWidth, i);
-			AddCrossLine(8f, -15f, 8f, -5f, lineWidth, i);
-			AddCrossLine(-8f, -15f, -8f, -5f, lineWidth, i);
+			float z = index*2+depth-1;
+			AddCrossLine(8f+reflectOffset, 5f, 8f, 5f, lineWidth, z);
+			AddCrossLine(-8f-reflectOffset, 5f, -8f, 5f, lineWidth, z);
+			AddCrossLine(8f+reflectOffset, -5f, 8f, -5f, lineWidth, z);
+			AddCrossLine(-8f-reflectOffset, -5f, -8f, -5f, lineWidth, z);
+			AddCrossLine(8f, 15f, 8f, 5f, lineWidth, z);
+			AddCrossLine(-8f, 15f, -8f, 5f, lineWidth, z);
+			AddCrossLine(8f, -15f, 8f, -5f, lineWidth, z);
+			AddCrossLine(-8f, -15f, -8f, -5f, lineWidth, z);
 		}
 		LoadMesh(crossLinesReflectMid);
 

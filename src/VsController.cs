@@ -21,7 +21,7 @@ public class VsController : MonoBehaviour {
 	
 	void Update () {
 		if(animationOn){
-			float screenAspect = (float)Screen.width / (float)Screen.height;
+			float screenAspect = (float)Screen.width / Screen.height;
 			float startPos = 0.18f;
 			float endPos = 0.1f;
 			// Screens wider than about 3:2 place the names further out.

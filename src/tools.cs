@@ -32,9 +32,8 @@ public class tools  {
 
         // Maps startValue from the range [startA, startB] into [endA, endB], clamped at both ends
         // by InverseLerp.
-        float dis = Mathf.Lerp(endA, endB, Mathf.InverseLerp(startA, startB, startValue));
+        return Mathf.Lerp(endA, endB, Mathf.InverseLerp(startA, startB, startValue));
 
-        return dis;
     }
 
     //Lerp between two floats by a constant speed

@@ -176,7 +176,7 @@ public class BallController : MonoBehaviour {
 					playerPaddle.EMPScoreDamageIfAppropriate();
 					gameLogic.ReportEnemyVictory();
 					PlayParticleEffect(false);
-					spinner.TrigglerSlowMotion();
+					spinner.TriggerSlowMotion();
 					playerPaddle.CameraShake(1.0f);
 					aud.Play( SoundType.ScoreEnemy );
 				}
@@ -250,7 +250,7 @@ public class BallController : MonoBehaviour {
 					ui.SetCreditGain( newCredits );
 					
 					PlayParticleEffect(true);
-					spinner.TrigglerSlowMotion();
+					spinner.TriggerSlowMotion();
 					playerPaddle.CameraShake(0.5f);
 					
 					if (gameLogic.enemyLives == 0){

@@ -104,7 +104,7 @@ public class Spinner : MonoBehaviour{
 		useWorldForAll = true;
 	}
 
-	public void TrigglerSlowMotion(){
+	public void TriggerSlowMotion(){
 		// Scales the current speeds. Repeated calls compound, and Randomize or SetSpin replaces
 		// them.
 		xSpeed *= con.slowMotionSpeed;
